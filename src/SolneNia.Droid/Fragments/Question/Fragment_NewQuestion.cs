@@ -1,0 +1,68 @@
+using System;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using BugSense;
+using BugSense.Core.Model;
+using Microsoft.WindowsAzure.MobileServices;
+using RestSharp;
+using SolneNia.Droid.Classes;
+using SolneNia.Droid.Classes.DataObject;
+using SolneNia.Droid.Activities;
+namespace SolneNia.Droid
+{
+    partial class Fragments
+    {
+        public class NewQueryFragment : Fragment
+        {
+            IMobileServiceTable<QuestionItem> questionTable = CustomDeclaration.MobileService.GetTable<QuestionItem>();
+            private EditText editTextNewQuery;
+
+            public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+            {
+                View view = inflater.Inflate(Resource.Layout.StartNewQueryView, null);
+                editTextNewQuery = view.FindViewById<EditText>(Resource.Id.editText1);
+
+                var button = view.FindViewById<Button>(Resource.Id.btnSendNewQuery);
+                button.Click += button_Click;
+                return view;
+            }
+
+            async void button_Click(object sender, EventArgs e)
+            {
+
+                MainActivity activity;
+                try
+                {
+                    ((Button)sender).Enabled = false;
+                    QuestionItem item = new QuestionItem();
+                    item.ById = CustomDeclaration.LoggedInUseId;
+                    item.Content = this.editTextNewQuery.Text;
+                    item.IsAnswered = false;
+                    item.AtLocation = CustomDeclaration.CurrentLocation.ToString();
+                    item.Date = DateTime.Now;
+                    await this.questionTable.InsertAsync(item);
+                    CustomDeclaration.QuestionNeedsReload = true;
+                    activity = (MainActivity)this.Activity;
+                    CustomDeclaration.RelatedUserForPoints = null;
+                    CustomDeclaration.PointsUpdatedOfUser = CustomDeclaration.LoggendInUser;
+                    CustomDeclaration.TypeOfPointsUpdated = PointsTypeEnum.QuestionPosted;
+                    activity.StartActivity(typeof(PointsUpdatedActivity));
+                    activity.Finish();
+                }
+                catch (Exception ex)
+                {
+
+                    LimitedCrashExtraDataList bugData = null;
+
+                    await CustomDeclaration.ReportBug(ex, bugData);
+                }
+
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SolneNia.Droid.Classes
+{
+    public class CityUsers
+    {
+        public string City { get; set; }
+        public int NoOfUsers { get; set; }
+    }
+}
