@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Widget;
 using System.Net.Http;
 using Android.Net;
-using Android.Nfc;
 using Android.Views;
 using Android.Graphics;
 using SolneNia.Droid.Classes;
@@ -12,6 +11,10 @@ using Android.Views.InputMethods;
 namespace SolneNia.Droid.Classes
 {
 	public delegate void ActionBarDrawerChangedEventHandler (object s,ActionBarDrawerEventArgs e);
+
+	public class ActionBarDrawerEventArgs : System.EventArgs
+	{
+	}
 
 	
 	

@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Provider;
 using Android.Views;
 using Android.Widget;
-using Java.IO;
 using Android.Content.Res;
 using Com.Facebook.Rebound;
 using Newtonsoft.Json;

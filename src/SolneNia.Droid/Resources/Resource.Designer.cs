@@ -33,6 +33,9 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f040001
 			public const int NoAnimation = 2130968577;
 			
+			// aapt resource value: 0x7f040002
+			public const int SplashRotate = 2130968578;
+			
 			static Animation() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -220,6 +223,9 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f020007
 			public const int bottomborder = 2130837511;
+			
+			// aapt resource value: 0x7f020083
+			public const int call = 2130837635;
 			
 			// aapt resource value: 0x7f020008
 			public const int callout = 2130837512;
@@ -446,6 +452,9 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f020051
 			public const int icon_splash = 2130837585;
 			
+			// aapt resource value: 0x7f020084
+			public const int image_spinner = 2130837636;
+			
 			// aapt resource value: 0x7f020052
 			public const int imagemasking_black = 2130837586;
 			
@@ -457,6 +466,24 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f020055
 			public const int inorange = 2130837589;
+			
+			// aapt resource value: 0x7f020085
+			public const int Intro1 = 2130837637;
+			
+			// aapt resource value: 0x7f020086
+			public const int Intro2 = 2130837638;
+			
+			// aapt resource value: 0x7f020087
+			public const int Intro3 = 2130837639;
+			
+			// aapt resource value: 0x7f020088
+			public const int Intro4 = 2130837640;
+			
+			// aapt resource value: 0x7f020089
+			public const int Intro5 = 2130837641;
+			
+			// aapt resource value: 0x7f02008a
+			public const int Intro6 = 2130837642;
 			
 			// aapt resource value: 0x7f020056
 			public const int intro_0 = 2130837590;
@@ -479,8 +506,14 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f02005c
 			public const int list_divider = 2130837596;
 			
+			// aapt resource value: 0x7f02008b
+			public const int load = 2130837643;
+			
 			// aapt resource value: 0x7f02005d
 			public const int Mail = 2130837597;
+			
+			// aapt resource value: 0x7f02008c
+			public const int mail_read = 2130837644;
 			
 			// aapt resource value: 0x7f02005e
 			public const int message = 2130837598;
@@ -554,11 +587,20 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f020075
 			public const int roundshadow = 2130837621;
 			
+			// aapt resource value: 0x7f02008d
+			public const int save = 2130837645;
+			
+			// aapt resource value: 0x7f02008e
+			public const int saveBtn = 2130837646;
+			
 			// aapt resource value: 0x7f020076
 			public const int saving = 2130837622;
 			
 			// aapt resource value: 0x7f020077
 			public const int Search = 2130837623;
+			
+			// aapt resource value: 0x7f02008f
+			public const int send_button = 2130837647;
 			
 			// aapt resource value: 0x7f020078
 			public const int share = 2130837624;
@@ -587,6 +629,12 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f020080
 			public const int sms_icon = 2130837632;
 			
+			// aapt resource value: 0x7f020090
+			public const int star = 2130837648;
+			
+			// aapt resource value: 0x7f020091
+			public const int starred = 2130837649;
+			
 			// aapt resource value: 0x7f020081
 			public const int whatsapp_inc = 2130837633;
 			
@@ -604,8 +652,26 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600af
 			public const int ASLLayout = 2131099823;
 			
+			// aapt resource value: 0x7f0600e3
+			public const int AnswersLabel = 2131099875;
+			
+			// aapt resource value: 0x7f0600e4
+			public const int AppBarTitle = 2131099876;
+			
+			// aapt resource value: 0x7f0600e5
+			public const int AppTitle = 2131099877;
+			
+			// aapt resource value: 0x7f0600e6
+			public const int BtnBack = 2131099878;
+			
 			// aapt resource value: 0x7f0600b5
 			public const int CashablePointsLayout = 2131099829;
+			
+			// aapt resource value: 0x7f0600e7
+			public const int CheckSelectAll = 2131099879;
+			
+			// aapt resource value: 0x7f0600e8
+			public const int ClickAwayButton = 2131099880;
 			
 			// aapt resource value: 0x7f0600b8
 			public const int EditProfileButton = 2131099832;
@@ -613,14 +679,77 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600d6
 			public const int EmailLayout = 2131099862;
 			
+			// aapt resource value: 0x7f0600e9
+			public const int EmailSharingLayout = 2131099881;
+			
+			// aapt resource value: 0x7f0600ea
+			public const int FeedbackButton = 2131099882;
+			
+			// aapt resource value: 0x7f0600eb
+			public const int Handle = 2131099883;
+			
 			// aapt resource value: 0x7f06001b
 			public const int HeaderContainerBottom = 2131099675;
 			
 			// aapt resource value: 0x7f0600bc
 			public const int Image = 2131099836;
 			
+			// aapt resource value: 0x7f0600ec
+			public const int ListViewEmailContacts = 2131099884;
+			
 			// aapt resource value: 0x7f06008e
 			public const int LocationContainer = 2131099790;
+			
+			// aapt resource value: 0x7f0600ed
+			public const int NewAnswerContentProperty = 2131099885;
+			
+			// aapt resource value: 0x7f0600ee
+			public const int NewAnswerCountProperty = 2131099886;
+			
+			// aapt resource value: 0x7f0600ef
+			public const int NewAnswerQuestionProperty = 2131099887;
+			
+			// aapt resource value: 0x7f0600f0
+			public const int NewAnswerUserNameProperty = 2131099888;
+			
+			// aapt resource value: 0x7f0600f1
+			public const int NoAnswerData = 2131099889;
+			
+			// aapt resource value: 0x7f0600f2
+			public const int NoAnswerText = 2131099890;
+			
+			// aapt resource value: 0x7f0600f3
+			public const int PointsLabel = 2131099891;
+			
+			// aapt resource value: 0x7f0600f4
+			public const int PointsMessageLabel = 2131099892;
+			
+			// aapt resource value: 0x7f0600f5
+			public const int ProgressLoadAnswer = 2131099893;
+			
+			// aapt resource value: 0x7f0600f6
+			public const int QueriesLabel = 2131099894;
+			
+			// aapt resource value: 0x7f0600f7
+			public const int ReviewTimeProperty = 2131099895;
+			
+			// aapt resource value: 0x7f0600f8
+			public const int ReviewUserImageProperty = 2131099896;
+			
+			// aapt resource value: 0x7f0600f9
+			public const int ScrollView1 = 2131099897;
+			
+			// aapt resource value: 0x7f0600fa
+			public const int ShareBtn = 2131099898;
+			
+			// aapt resource value: 0x7f0600fb
+			public const int SharingMainLayout = 2131099899;
+			
+			// aapt resource value: 0x7f0600fc
+			public const int SmsSharingLayout = 2131099900;
+			
+			// aapt resource value: 0x7f0600fd
+			public const int SplashImageView = 2131099901;
 			
 			// aapt resource value: 0x7f060011
 			public const int TextContent = 2131099665;
@@ -640,11 +769,38 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f06001f
 			public const int TextSubContent2 = 2131099679;
 			
+			// aapt resource value: 0x7f0600fe
+			public const int TextViewNoDeals = 2131099902;
+			
+			// aapt resource value: 0x7f0600ff
+			public const int TwitterShareBtn = 2131099903;
+			
 			// aapt resource value: 0x7f060025
 			public const int UserImage = 2131099685;
 			
+			// aapt resource value: 0x7f060100
+			public const int WelcomeMessageLabel = 2131099904;
+			
 			// aapt resource value: 0x7f0600d3
 			public const int WhatsAppLayout = 2131099859;
+			
+			// aapt resource value: 0x7f060101
+			public const int WhatsAppsSharingLayout = 2131099905;
+			
+			// aapt resource value: 0x7f060102
+			public const int add_answer_button = 2131099906;
+			
+			// aapt resource value: 0x7f060103
+			public const int answerComments = 2131099907;
+			
+			// aapt resource value: 0x7f060104
+			public const int answerComments2 = 2131099908;
+			
+			// aapt resource value: 0x7f060105
+			public const int answerComments3 = 2131099909;
+			
+			// aapt resource value: 0x7f060106
+			public const int answerRelevantButton = 2131099910;
 			
 			// aapt resource value: 0x7f060026
 			public const int askedBy = 2131099686;
@@ -658,11 +814,17 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600ab
 			public const int btnSend = 2131099819;
 			
+			// aapt resource value: 0x7f060107
+			public const int btnSendNewQuery = 2131099911;
+			
 			// aapt resource value: 0x7f06000e
 			public const int btnShowInstructions = 2131099662;
 			
 			// aapt resource value: 0x7f060072
 			public const int btnStartApp = 2131099762;
+			
+			// aapt resource value: 0x7f060108
+			public const int btn_takeToTour = 2131099912;
 			
 			// aapt resource value: 0x7f0600e1
 			public const int busydottes = 2131099873;
@@ -679,8 +841,14 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600d1
 			public const int buttonOkay = 2131099857;
 			
+			// aapt resource value: 0x7f060109
+			public const int buttonReplytoQuery = 2131099913;
+			
 			// aapt resource value: 0x7f060055
 			public const int buttonSMSOnly = 2131099733;
+			
+			// aapt resource value: 0x7f06010a
+			public const int buttonSave = 2131099914;
 			
 			// aapt resource value: 0x7f060052
 			public const int buttonSend = 2131099730;
@@ -697,8 +865,23 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f060098
 			public const int buttonSubmitQuery = 2131099800;
 			
+			// aapt resource value: 0x7f06010b
+			public const int callout = 2131099915;
+			
 			// aapt resource value: 0x7f0600bd
 			public const int calloutContent = 2131099837;
+			
+			// aapt resource value: 0x7f06010c
+			public const int ccBack = 2131099916;
+			
+			// aapt resource value: 0x7f06010d
+			public const int chatImage = 2131099917;
+			
+			// aapt resource value: 0x7f06010e
+			public const int chatText = 2131099918;
+			
+			// aapt resource value: 0x7f06010f
+			public const int chatTime = 2131099919;
 			
 			// aapt resource value: 0x7f060058
 			public const int checkContactSelect = 2131099736;
@@ -790,6 +973,12 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600c1
 			public const int commandLine = 2131099841;
 			
+			// aapt resource value: 0x7f060110
+			public const int containerAnswer = 2131099920;
+			
+			// aapt resource value: 0x7f060111
+			public const int containerLstAswer = 2131099921;
+			
 			// aapt resource value: 0x7f060079
 			public const int content = 2131099769;
 			
@@ -798,6 +987,9 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f060027
 			public const int createdAt = 2131099687;
+			
+			// aapt resource value: 0x7f060112
+			public const int customTypeImage = 2131099922;
 			
 			// aapt resource value: 0x7f060018
 			public const int datacontainer = 2131099672;
@@ -835,14 +1027,50 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f060064
 			public const int dealsItemTextTerms = 2131099748;
 			
+			// aapt resource value: 0x7f060113
+			public const int deals_item_ButtonConfirmDeal = 2131099923;
+			
+			// aapt resource value: 0x7f060114
+			public const int deals_item_Logo = 2131099924;
+			
+			// aapt resource value: 0x7f060115
+			public const int deals_item_MinPurchaseValue = 2131099925;
+			
+			// aapt resource value: 0x7f060116
+			public const int deals_item_PointsRequired = 2131099926;
+			
+			// aapt resource value: 0x7f060117
+			public const int deals_item_tandC = 2131099927;
+			
+			// aapt resource value: 0x7f060118
+			public const int deals_item_textBusinessName = 2131099928;
+			
+			// aapt resource value: 0x7f060119
+			public const int deals_item_textDealName = 2131099929;
+			
+			// aapt resource value: 0x7f06011a
+			public const int deals_item_textDealsDesc = 2131099930;
+			
+			// aapt resource value: 0x7f06011b
+			public const int deals_item_textExpiryDate = 2131099931;
+			
+			// aapt resource value: 0x7f06011c
+			public const int deals_item_textValue = 2131099932;
+			
 			// aapt resource value: 0x7f060060
 			public const int dealsitemTextBusinessName = 2131099744;
 			
 			// aapt resource value: 0x7f06005d
 			public const int dealslevel2Vt = 2131099741;
 			
+			// aapt resource value: 0x7f06011d
+			public const int discussMoreButton = 2131099933;
+			
 			// aapt resource value: 0x7f06006c
 			public const int drawer_layout = 2131099756;
+			
+			// aapt resource value: 0x7f06011e
+			public const int editText1 = 2131099934;
 			
 			// aapt resource value: 0x7f0600cc
 			public const int editTextAge = 2131099852;
@@ -868,8 +1096,14 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600c4
 			public const int editTextUserName = 2131099844;
 			
+			// aapt resource value: 0x7f06011f
+			public const int edit_text_new_query = 2131099935;
+			
 			// aapt resource value: 0x7f0600d8
 			public const int emailText = 2131099864;
+			
+			// aapt resource value: 0x7f060120
+			public const int faceBookShareCheck = 2131099936;
 			
 			// aapt resource value: 0x7f0600dd
 			public const int fbLoginButton = 2131099869;
@@ -891,6 +1125,12 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f0600d2
 			public const int headerText = 2131099858;
+			
+			// aapt resource value: 0x7f060121
+			public const int hoursSincePosted = 2131099937;
+			
+			// aapt resource value: 0x7f060122
+			public const int ib_refresh_empty = 2131099938;
 			
 			// aapt resource value: 0x7f0600be
 			public const int imageCallOut = 2131099838;
@@ -916,6 +1156,9 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f060083
 			public const int imageNew = 2131099779;
 			
+			// aapt resource value: 0x7f060123
+			public const int imagePreview = 2131099939;
+			
 			// aapt resource value: 0x7f0600ad
 			public const int imageProfile = 2131099821;
 			
@@ -928,14 +1171,56 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f060084
 			public const int imageRate = 2131099780;
 			
+			// aapt resource value: 0x7f060124
+			public const int imageViewProfilePicture = 2131099940;
+			
 			// aapt resource value: 0x7f060030
 			public const int imagemaskring = 2131099696;
 			
 			// aapt resource value: 0x7f06009e
 			public const int img = 2131099806;
 			
+			// aapt resource value: 0x7f060125
+			public const int imgAll = 2131099941;
+			
+			// aapt resource value: 0x7f060126
+			public const int imgEmail = 2131099942;
+			
 			// aapt resource value: 0x7f06007a
 			public const int imgNewQuery = 2131099770;
+			
+			// aapt resource value: 0x7f060127
+			public const int imgSMS = 2131099943;
+			
+			// aapt resource value: 0x7f060128
+			public const int imgSearch = 2131099944;
+			
+			// aapt resource value: 0x7f060129
+			public const int imgShare = 2131099945;
+			
+			// aapt resource value: 0x7f06012a
+			public const int imgUser = 2131099946;
+			
+			// aapt resource value: 0x7f06012b
+			public const int interactiveScrollView1 = 2131099947;
+			
+			// aapt resource value: 0x7f06012c
+			public const int introImage = 2131099948;
+			
+			// aapt resource value: 0x7f06012d
+			public const int itemDescription = 2131099949;
+			
+			// aapt resource value: 0x7f06012e
+			public const int itemIcon = 2131099950;
+			
+			// aapt resource value: 0x7f06012f
+			public const int itemSubDescription1 = 2131099951;
+			
+			// aapt resource value: 0x7f060130
+			public const int itemSubDescription2 = 2131099952;
+			
+			// aapt resource value: 0x7f060131
+			public const int landingTextView = 2131099953;
 			
 			// aapt resource value: 0x7f060002
 			public const int large = 2131099650;
@@ -951,6 +1236,9 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f060031
 			public const int left = 2131099697;
+			
+			// aapt resource value: 0x7f060132
+			public const int leftValue = 2131099954;
 			
 			// aapt resource value: 0x7f06006e
 			public const int left_drawer = 2131099758;
@@ -973,8 +1261,23 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f060087
 			public const int listView1 = 2131099783;
 			
+			// aapt resource value: 0x7f060133
+			public const int listViewAnswers = 2131099955;
+			
 			// aapt resource value: 0x7f06002c
 			public const int listViewDeals = 2131099692;
+			
+			// aapt resource value: 0x7f060134
+			public const int listViewQueries = 2131099956;
+			
+			// aapt resource value: 0x7f060135
+			public const int ll_nothing_to_show = 2131099957;
+			
+			// aapt resource value: 0x7f060136
+			public const int locationFromDB = 2131099958;
+			
+			// aapt resource value: 0x7f060137
+			public const int loginLayout = 2131099959;
 			
 			// aapt resource value: 0x7f060017
 			public const int mainContent = 2131099671;
@@ -994,11 +1297,32 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f060077
 			public const int messageIcon = 2131099767;
 			
+			// aapt resource value: 0x7f060138
+			public const int msgStatus = 2131099960;
+			
+			// aapt resource value: 0x7f060139
+			public const int myRadioGroup = 2131099961;
+			
+			// aapt resource value: 0x7f06013a
+			public const int nearby_answers = 2131099962;
+			
+			// aapt resource value: 0x7f06013b
+			public const int nearby_questions = 2131099963;
+			
+			// aapt resource value: 0x7f06013c
+			public const int nearby_userImage = 2131099964;
+			
 			// aapt resource value: 0x7f060093
 			public const int newQueryLocation = 2131099795;
 			
+			// aapt resource value: 0x7f06013d
+			public const int new_query_button = 2131099965;
+			
 			// aapt resource value: 0x7f060010
 			public const int noDataLayout = 2131099664;
+			
+			// aapt resource value: 0x7f06013e
+			public const int noQueries = 2131099966;
 			
 			// aapt resource value: 0x7f060001
 			public const int normal = 2131099649;
@@ -1021,11 +1345,44 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f060078
 			public const int numberOfNotifications = 2131099768;
 			
+			// aapt resource value: 0x7f06013f
+			public const int numberOfReplies = 2131099967;
+			
 			// aapt resource value: 0x7f060041
 			public const int picker_subtitle = 2131099713;
 			
+			// aapt resource value: 0x7f060140
+			public const int profileEditButton = 2131099968;
+			
+			// aapt resource value: 0x7f060141
+			public const int profileLastActive = 2131099969;
+			
+			// aapt resource value: 0x7f060142
+			public const int profilePicture = 2131099970;
+			
+			// aapt resource value: 0x7f060143
+			public const int profpic = 2131099971;
+			
+			// aapt resource value: 0x7f060144
+			public const int queryHeader = 2131099972;
+			
+			// aapt resource value: 0x7f060145
+			public const int queryQuestion = 2131099973;
+			
+			// aapt resource value: 0x7f060146
+			public const int queryTime = 2131099974;
+			
+			// aapt resource value: 0x7f060147
+			public const int query_count = 2131099975;
+			
+			// aapt resource value: 0x7f060148
+			public const int query_location = 2131099976;
+			
 			// aapt resource value: 0x7f060089
 			public const int questionAskedBy = 2131099785;
+			
+			// aapt resource value: 0x7f060149
+			public const int questionCreatorPost = 2131099977;
 			
 			// aapt resource value: 0x7f0600c9
 			public const int radioButton1 = 2131099849;
@@ -1041,6 +1398,9 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f060091
 			public const int radioSearchCity = 2131099793;
+			
+			// aapt resource value: 0x7f06014a
+			public const int rateToolBar = 2131099978;
 			
 			// aapt resource value: 0x7f060020
 			public const int ratingBar1 = 2131099680;
@@ -1059,6 +1419,9 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f06002d
 			public const int rootLevel = 2131099693;
+			
+			// aapt resource value: 0x7f06014b
+			public const int saveBlipForLater = 2131099979;
 			
 			// aapt resource value: 0x7f060004
 			public const int scrollView1 = 2131099652;
@@ -1081,6 +1444,12 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600e2
 			public const int shareMenuItem = 2131099874;
 			
+			// aapt resource value: 0x7f06014c
+			public const int singleQuestionUserImage = 2131099980;
+			
+			// aapt resource value: 0x7f06014d
+			public const int skipIntroduction = 2131099981;
+			
 			// aapt resource value: 0x7f060000
 			public const int small = 2131099648;
 			
@@ -1093,6 +1462,18 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600db
 			public const int smsText = 2131099867;
 			
+			// aapt resource value: 0x7f06014e
+			public const int socialloginContainer = 2131099982;
+			
+			// aapt resource value: 0x7f06014f
+			public const int statValue1 = 2131099983;
+			
+			// aapt resource value: 0x7f060150
+			public const int statValue2 = 2131099984;
+			
+			// aapt resource value: 0x7f060151
+			public const int svMainScroll = 2131099985;
+			
 			// aapt resource value: 0x7f0600b2
 			public const int textAge = 2131099826;
 			
@@ -1101,6 +1482,9 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f0600b7
 			public const int textCashablePoints = 2131099831;
+			
+			// aapt resource value: 0x7f060152
+			public const int textEmail = 2131099986;
 			
 			// aapt resource value: 0x7f0600b0
 			public const int textGender = 2131099824;
@@ -1116,6 +1500,9 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f06000a
 			public const int textRate = 2131099658;
+			
+			// aapt resource value: 0x7f060153
+			public const int textSms = 2131099987;
 			
 			// aapt resource value: 0x7f0600a7
 			public const int textUserAnswers = 2131099815;
@@ -1144,6 +1531,9 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f060009
 			public const int textView5 = 2131099657;
 			
+			// aapt resource value: 0x7f060154
+			public const int textView6 = 2131099988;
+			
 			// aapt resource value: 0x7f06000b
 			public const int textView7 = 2131099659;
 			
@@ -1152,6 +1542,21 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f06000d
 			public const int textView9 = 2131099661;
+			
+			// aapt resource value: 0x7f060155
+			public const int textWhatsApp = 2131099989;
+			
+			// aapt resource value: 0x7f060156
+			public const int ticketContainer = 2131099990;
+			
+			// aapt resource value: 0x7f060157
+			public const int ticketCount = 2131099991;
+			
+			// aapt resource value: 0x7f060158
+			public const int titleTextview = 2131099992;
+			
+			// aapt resource value: 0x7f060159
+			public const int title_bar = 2131099993;
 			
 			// aapt resource value: 0x7f060057
 			public const int top = 2131099735;
@@ -1167,6 +1572,9 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f060016
 			public const int transparentPlaceholder = 2131099670;
+			
+			// aapt resource value: 0x7f06015a
+			public const int tv_goAnywhere = 2131099994;
 			
 			// aapt resource value: 0x7f0600cb
 			public const int txtAge = 2131099851;
@@ -1204,8 +1612,17 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600c7
 			public const int txtGender = 2131099847;
 			
+			// aapt resource value: 0x7f06015b
+			public const int txtInformation = 2131099995;
+			
+			// aapt resource value: 0x7f06015c
+			public const int txtListHeader = 2131099996;
+			
 			// aapt resource value: 0x7f060086
 			public const int txtLocation = 2131099782;
+			
+			// aapt resource value: 0x7f06015d
+			public const int txtLoginWithoutFb = 2131099997;
 			
 			// aapt resource value: 0x7f0600ac
 			public const int txtMessage = 2131099820;
@@ -1218,6 +1635,9 @@ namespace SolneNia.Droid {
 			
 			// aapt resource value: 0x7f060023
 			public const int txtNoCommentInfo = 2131099683;
+			
+			// aapt resource value: 0x7f06015e
+			public const int txtPhone = 2131099998;
 			
 			// aapt resource value: 0x7f0600bb
 			public const int txtPoints = 2131099835;
@@ -1237,11 +1657,17 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f0600e0
 			public const int txtTerms = 2131099872;
 			
+			// aapt resource value: 0x7f06015f
+			public const int txtTitle = 2131099999;
+			
 			// aapt resource value: 0x7f0600a6
 			public const int txtUserAnswersLabel = 2131099814;
 			
 			// aapt resource value: 0x7f0600c3
 			public const int txtUserName = 2131099843;
+			
+			// aapt resource value: 0x7f060160
+			public const int txtUserNameHeader = 2131100000;
 			
 			// aapt resource value: 0x7f06009c
 			public const int txtUserQuestionLabel = 2131099804;
@@ -1261,6 +1687,9 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f06008d
 			public const int txtlabelLocationIdentifier = 2131099789;
 			
+			// aapt resource value: 0x7f060161
+			public const int unread_notif = 2131100001;
+			
 			// aapt resource value: 0x7f060014
 			public const int userImage = 2131099668;
 			
@@ -1276,11 +1705,17 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f06006f
 			public const int viewPagerIntro = 2131099759;
 			
+			// aapt resource value: 0x7f060162
+			public const int vp_pager = 2131100002;
+			
 			// aapt resource value: 0x7f0600d5
 			public const int whatsApp = 2131099861;
 			
 			// aapt resource value: 0x7f0600d4
 			public const int whatsAppIcon = 2131099860;
+			
+			// aapt resource value: 0x7f060163
+			public const int wrapper111 = 2131100003;
 			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1296,14 +1731,29 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f030000
 			public const int About = 2130903040;
 			
+			// aapt resource value: 0x7f030031
+			public const int Activity_about = 2130903089;
+			
+			// aapt resource value: 0x7f030032
+			public const int Activity_all_questions = 2130903090;
+			
 			// aapt resource value: 0x7f030001
 			public const int AllQuestions = 2130903041;
 			
 			// aapt resource value: 0x7f030002
 			public const int AnswerReview = 2130903042;
 			
+			// aapt resource value: 0x7f030033
+			public const int AnswerRow = 2130903091;
+			
 			// aapt resource value: 0x7f030003
 			public const int AnswersForAQuery = 2130903043;
+			
+			// aapt resource value: 0x7f030034
+			public const int AnswersNewAnswerView = 2130903092;
+			
+			// aapt resource value: 0x7f030035
+			public const int AnswerToAQuery = 2130903093;
 			
 			// aapt resource value: 0x7f030004
 			public const int AvailableDealsList = 2130903044;
@@ -1368,8 +1818,20 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f030018
 			public const int ContactShareItem = 2130903064;
 			
+			// aapt resource value: 0x7f030036
+			public const int ContactSharingRow = 2130903094;
+			
+			// aapt resource value: 0x7f030037
+			public const int DealEachComponent = 2130903095;
+			
 			// aapt resource value: 0x7f030019
 			public const int DealsListItemTemplate = 2130903065;
+			
+			// aapt resource value: 0x7f030038
+			public const int DiscussionChatLeft = 2130903096;
+			
+			// aapt resource value: 0x7f030039
+			public const int DiscussionChatRight = 2130903097;
 			
 			// aapt resource value: 0x7f03001a
 			public const int DrawerListItem = 2130903066;
@@ -1383,8 +1845,14 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f03001d
 			public const int IntroductionItem = 2130903069;
 			
+			// aapt resource value: 0x7f03003a
+			public const int IntroductionItemView = 2130903098;
+			
 			// aapt resource value: 0x7f03001e
 			public const int LandingPage = 2130903070;
+			
+			// aapt resource value: 0x7f03003b
+			public const int LayoutAvailableDeals = 2130903099;
 			
 			// aapt resource value: 0x7f03001f
 			public const int ListItemTemplate = 2130903071;
@@ -1392,14 +1860,32 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f030020
 			public const int Main = 2130903072;
 			
+			// aapt resource value: 0x7f03003c
+			public const int MyAnswersListItem = 2130903100;
+			
+			// aapt resource value: 0x7f03003d
+			public const int MyMessagesView = 2130903101;
+			
+			// aapt resource value: 0x7f03003e
+			public const int MyQueries = 2130903102;
+			
+			// aapt resource value: 0x7f03003f
+			public const int MyQueryListLayout = 2130903103;
+			
 			// aapt resource value: 0x7f030021
 			public const int NearByQueries = 2130903073;
+			
+			// aapt resource value: 0x7f030040
+			public const int NearByQuestionsView = 2130903104;
 			
 			// aapt resource value: 0x7f030022
 			public const int NewAnswer = 2130903074;
 			
 			// aapt resource value: 0x7f030023
 			public const int NewQuery = 2130903075;
+			
+			// aapt resource value: 0x7f030041
+			public const int NewQueryLayout = 2130903105;
 			
 			// aapt resource value: 0x7f030024
 			public const int PointsUpdated = 2130903076;
@@ -1413,17 +1899,29 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f030027
 			public const int ProfileItemMenu = 2130903079;
 			
+			// aapt resource value: 0x7f030042
+			public const int QueriesUsersAnswer = 2130903106;
+			
 			// aapt resource value: 0x7f030028
 			public const int QuestionListItem = 2130903080;
 			
 			// aapt resource value: 0x7f030029
 			public const int Registration = 2130903081;
 			
+			// aapt resource value: 0x7f030043
+			public const int RowMyQueryLayout = 2130903107;
+			
 			// aapt resource value: 0x7f03002a
 			public const int ShareLink = 2130903082;
 			
+			// aapt resource value: 0x7f030044
+			public const int ShareLinkActivity = 2130903108;
+			
 			// aapt resource value: 0x7f03002b
 			public const int Sharing = 2130903083;
+			
+			// aapt resource value: 0x7f030045
+			public const int SharingActivity = 2130903109;
 			
 			// aapt resource value: 0x7f03002c
 			public const int simple_fragment = 2130903084;
@@ -1434,11 +1932,29 @@ namespace SolneNia.Droid {
 			// aapt resource value: 0x7f03002e
 			public const int simple_spinner_item = 2130903086;
 			
+			// aapt resource value: 0x7f030046
+			public const int SocialLogin = 2130903110;
+			
 			// aapt resource value: 0x7f03002f
 			public const int socialsignin = 2130903087;
 			
+			// aapt resource value: 0x7f030047
+			public const int spinner_item_dropdown = 2130903111;
+			
+			// aapt resource value: 0x7f030048
+			public const int spinner_item_selected = 2130903112;
+			
 			// aapt resource value: 0x7f030030
 			public const int Splash = 2130903088;
+			
+			// aapt resource value: 0x7f030049
+			public const int StartNewQueryView = 2130903113;
+			
+			// aapt resource value: 0x7f03004a
+			public const int UserProfile = 2130903114;
+			
+			// aapt resource value: 0x7f03004b
+			public const int XmlPointsUpdated = 2130903115;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

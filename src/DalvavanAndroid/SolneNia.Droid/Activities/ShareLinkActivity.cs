@@ -11,7 +11,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using SolneNia.Droid.Classes;
 using SolneNia.Droid.Helpers;
-using SolneNia.JSONHelpers;
 using Com.Facebook.Rebound;
 using System.Collections.Generic;
 using Xamarin.Contacts;

@@ -67,7 +67,7 @@ namespace SolneNia.Droid
             {
                 try
                 {
-                    var list = await this.questionTable.Where(x => x.AtLocation.ToLower() == CustomDeclaration.UserBaseLocation).ToListAsync();
+                    var list = await this.questionTable.Where(x => x.AtLocation.ToLower() == CustomDeclaration.UserBaseLocation.ToLower()).ToListAsync();
                     adapter.Clear();
                     foreach (QuestionItem item in list.OrderByDescending(x => x.CreatedAt))
                     {

@@ -7,24 +7,18 @@ using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
 using Android.Text;
-using Android.Text.Style;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using Com.Google.Android.Gms.Gcm;
-using Java.Util.Concurrent;
 using Microsoft.WindowsAzure.MobileServices;
 using Newtonsoft.Json;
 using System.Net.Http;
 using RestSharp;
 using System.Linq;
-using Android.Com.Google.Android.Gms.Gcm;
 using Android.Locations;
 using Android.Provider;
-using Java.IO;
 using Android.Content.Res;
 using Com.Facebook.Rebound;
-using MonoDroid.Dialog;
 using Android.Net;
 using UrlImageViewHelper;
 using SolneNia.Droid.Helpers;
@@ -32,9 +26,6 @@ using SolneNia.Droid.Classes;
 using SolneNia.Droid.Classes.DataObject;
 using BugSense;
 using BugSense.Core.Model;
-using BugSense.Targets;
-using System.Diagnostics;
-using Android.Graphics.Drawables.Shapes;
 
 namespace SolneNia.Droid
 {

@@ -15,18 +15,15 @@ using Android.Provider;
 using Android.Graphics.Drawables;
 using Android.Graphics;
 using System.IO;
-using Java.IO;
 using SolneNia.Droid.Classes;
 using Android.Text;
 using Android.Content.PM;
 using Newtonsoft.Json;
 using System.Linq;
-using Facebook.Model;
-using Facebook;
-using Android.Annotation;
 using Android.Support.V4.Widget;
 using Android.Views.InputMethods;
 using Microsoft.WindowsAzure.MobileServices;
+using UrlImageViewHelper;
 
 namespace SolneNia.Droid.Activities
 {
@@ -153,7 +150,7 @@ namespace SolneNia.Droid.Activities
 
 		private void SaveLocation(string location)
 		{
-			CustomDeclaration.clientStorage.Add("Location", location);
+			CustomDeclaration.clientStorage["Location"] = location;
 			CustomDeclaration.clientStorage.Save();
 		}
 
@@ -246,11 +243,11 @@ namespace SolneNia.Droid.Activities
 			
 			var geolat = location.Latitude.ToString("0.000000000000");
 			var geolong = location.Longitude.ToString("0.000000000000");
-			var baseUrl = "http://maps.googleapis.com/maps/api/"; var resource = "geocode/json?latlng=" + geolat + "," + geolong + "&sensor=true";
+			var baseUrl = CustomDeclaration.GeoCodeBaseUrl; var resource = "geocode/json?latlng=" + geolat + "," + geolong + "&sensor=true";
 
 			var client = new RestSharp.RestClient(baseUrl);
 			var request = new RestSharp.RestRequest(resource, RestSharp.Method.GET);
-			client.ExecuteAsync(request, response =>
+			client.ExecuteAsync(request, (response, handle) =>
 			{
 				geolat = null; geolong = null;
 				OnResponseRecivied(response.Content);

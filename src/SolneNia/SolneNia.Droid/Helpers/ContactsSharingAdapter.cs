@@ -124,6 +124,7 @@ namespace SolneNia.Droid.Helpers
         public void Clear()
         {
             items.Clear();
+            filteredItems = new List<Classes.EmailContacts>();
             NotifyDataSetChanged();
         }
         public void Remove(Classes.EmailContacts item)

@@ -61,6 +61,8 @@ namespace SolneNia.Droid.Classes
         public const int ANSWER_RATED = 2;
 
         public static bool IsReviewScreenOpen = false;
+        public static bool QuestionNeedsReload = false;
+        public static string GeoCodeBaseUrl = "http://maps.googleapis.com/maps/api/";
         #endregion
 
         #region Common Methods
@@ -432,7 +434,7 @@ namespace SolneNia.Droid.Classes
             return selectedHexCode;
         }
 
-        internal static async Task ReportBug(Exception exception, BugSense.Core.Model.LimitedCrashExtraDataList extra)
+        internal static async Task ReportBug(Exception exception, BugSense.Core.Model.LimitedCrashExtraDataList extra = null)
         {
             await BugSenseHandler.Instance.SendExceptionAsync(exception, extra);
         }

@@ -24,6 +24,8 @@ namespace SolneNia.Droid.Classes.DataObject
 
         public string AtLocation { get; set; }
 
+        public DateTime Date { get; set; }
+
          private string m_selectedHexString;
 
         public string SelectedHexString

@@ -9,7 +9,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.Util;
-using Android.Gestures;
 using Android.Views.Animations;
 using SolneNia.Droid.Classes;
 using SolneNia.Droid.Classes.DataObject;

@@ -17,10 +17,7 @@ using Microsoft.WindowsAzure.MobileServices;
 using SolneNia.Droid.Classes.DataObject;
 using SolneNia.Droid.Classes;
 
-using Xamarin.Facebook.Model;
 using Xamarin.Facebook;
-using Xamarin.Facebook.Widget;
-using Xamarin.Facebook.UI;
 using System.IO;
 
 

@@ -11,7 +11,6 @@ using Android.Net;
 using Android.Telephony;
 using Android.Views.Animations;
 using Microsoft.WindowsAzure.MobileServices;
-using Image = Android.Webkit;
 
 using SolneNia.Droid.Classes;
 using SolneNia.Droid.Classes.DataObject;

@@ -16,6 +16,7 @@ using SolneNia.Droid.Classes.DataObject;
 using Android.Content.PM;
 using SolneNia.Droid.Classes;
 using SolneNia.Droid.Activities.Helpers;
+using SolneNia.Droid.Helpers;
 using BugSense.Core.Model;
 using Com.Facebook.Rebound;
 using Microsoft.WindowsAzure.MobileServices;
@@ -29,7 +30,7 @@ namespace SolneNia.Droid.Activities
 	{
 		private IMobileServiceTable<QuestionItem> questionTable = CustomDeclaration.MobileService.GetTable<QuestionItem>();
 		private IMobileServiceTable<AnswerItem> answerTable = CustomDeclaration.MobileService.GetTable<AnswerItem>();
-		private MyAnswersAdapter adapter;
+		private AnswersAdapter adapter;
 
 		//Reference to the scroll view control
 		private InteractiveScrollView scrollView1;
@@ -82,7 +83,7 @@ namespace SolneNia.Droid.Activities
 				ImgProf.SetUrlDrawable(CustomDeclaration.LoggendInUser.ImageUri);
 			}
 						
-			adapter = new MyAnswersAdapter(this, Resource.Layout.MyAnswersListItem);
+			adapter = new AnswersAdapter(this, Resource.Layout.MyAnswersListItem);
 			var lvQueries = FindViewById<ListView>(Resource.Id.containerAnswer);
 			var qparams = (ViewGroup.MarginLayoutParams)lvQueries.LayoutParameters;
 			qparams.SetMargins(0, 20, 0, 0);

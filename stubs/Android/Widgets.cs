@@ -1,0 +1,619 @@
+// Stand-in for Android.Widget (no Android runtime here): widgets keep their state and raise their events;
+// list views and spinners ask their adapter for rows when it is set or changed (laid out on the UI loop).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content;
+using Android.Graphics;
+using Android.Host;
+using Android.Runtime;
+using Android.Text;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+    public class TextView : View
+    {
+        string text = "";
+
+        public TextView(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        public TextView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs)
+        {
+        }
+
+        protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public string Text
+        {
+            get => text;
+            set
+            {
+                var before = text.Length;
+                text = value ?? "";
+                TextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, before, text.Length));
+            }
+        }
+
+        public Java.Lang.ICharSequence TextFormatted { get => new Java.Lang.String(text); set => Text = value?.ToString(); }
+        public string Hint { get; set; }
+        public string Error { get; set; }
+        public float TextSize { get; set; } = 14;
+        public Color TextColor { get; private set; }
+        public Typeface Typeface { get; set; }
+        public event EventHandler<TextChangedEventArgs> TextChanged;
+        public void SetTextColor(Color color) => TextColor = color;
+        public void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = tf;
+    }
+
+    public class EditText : TextView
+    {
+        public EditText(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        public EditText(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs)
+        {
+        }
+
+        protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+    }
+
+    public class Button : TextView
+    {
+        public Button(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+    }
+
+    public class CompoundButton : Button
+    {
+        bool isChecked;
+
+        public CompoundButton(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        public bool Checked
+        {
+            get => isChecked;
+            set
+            {
+                if (isChecked == value)
+                {
+                    return;
+                }
+                isChecked = value;
+                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+                OnChecked();
+            }
+        }
+
+        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+        public virtual void Toggle() => Checked = !Checked;
+        internal virtual void OnChecked() { }
+
+        public override bool PerformClick()
+        {
+            Toggle();
+            return base.PerformClick();
+        }
+
+        public class CheckedChangeEventArgs : EventArgs
+        {
+            public CheckedChangeEventArgs(bool isChecked)
+            {
+                IsChecked = isChecked;
+            }
+
+            public bool IsChecked { get; }
+        }
+    }
+
+    public class CheckBox : CompoundButton
+    {
+        public CheckBox(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+    }
+
+    public class RadioButton : CompoundButton
+    {
+        public RadioButton(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        public override void Toggle() => Checked = true;
+
+        internal override void OnChecked()
+        {
+            if (Checked && Parent is RadioGroup g)
+            {
+                g.Checked(this);
+            }
+        }
+    }
+
+    public class ImageView : View
+    {
+        public ImageView(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        // What the view shows: a drawable resource name, an image URL or "bitmap WxH".
+        public string Image { get; set; }
+        public void SetImageResource(int resId) => Image = Res.Name("Drawable", resId);
+        public void SetImageBitmap(Bitmap bm) => Image = bm == null ? null : $"bitmap {bm.Width}x{bm.Height}";
+        public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) => Image = drawable?.ToString();
+        public void SetImageURI(Android.Net.Uri uri) => Image = uri?.ToString();
+    }
+
+    public class ImageButton : ImageView
+    {
+        public ImageButton(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+    }
+
+    public class ProgressBar : View
+    {
+        public ProgressBar(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+    }
+
+    public class RatingBar : ProgressBar
+    {
+        float rating;
+
+        public RatingBar(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        public int NumStars { get; set; } = 5;
+        public float StepSize { get; set; } = 0.5f;
+        public bool IsIndicator { get; set; }
+        public float Rating { get => rating; set => SetRating(value, false); }
+        public event EventHandler<RatingBarChangeEventArgs> RatingBarChange;
+
+        internal void SetRating(float value, bool fromUser)
+        {
+            value = Math.Clamp((float)Math.Round(value / StepSize) * StepSize, 0, NumStars);
+            if (value != rating)
+            {
+                rating = value;
+                RatingBarChange?.Invoke(this, new RatingBarChangeEventArgs(this, value, fromUser));
+            }
+        }
+
+        public class RatingBarChangeEventArgs : EventArgs
+        {
+            public RatingBarChangeEventArgs(RatingBar ratingBar, float rating, bool fromUser)
+            {
+                RatingBar = ratingBar;
+                Rating = rating;
+                FromUser = fromUser;
+            }
+
+            public RatingBar RatingBar { get; }
+            public float Rating { get; }
+            public bool FromUser { get; }
+        }
+    }
+
+    public class LinearLayout : ViewGroup
+    {
+        public LinearLayout(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height)
+            {
+            }
+
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source)
+            {
+            }
+        }
+    }
+
+    public class RadioGroup : LinearLayout
+    {
+        public RadioGroup(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        public int CheckedRadioButtonId => Children.OfType<RadioButton>().FirstOrDefault(r => r.Checked)?.Id ?? -1;
+        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+        public void Check(int id) => Children.OfType<RadioButton>().FirstOrDefault(r => r.Id == id)?.Toggle();
+
+        internal void Checked(RadioButton button)
+        {
+            foreach (var r in Children.OfType<RadioButton>().Where(r => r != button))
+            {
+                r.Checked = false;
+            }
+            CheckedChange?.Invoke(this, new CheckedChangeEventArgs(button.Id));
+        }
+
+        public class CheckedChangeEventArgs : EventArgs
+        {
+            public CheckedChangeEventArgs(int checkedId)
+            {
+                CheckedId = checkedId;
+            }
+
+            public int CheckedId { get; }
+        }
+    }
+
+    public class RelativeLayout : ViewGroup
+    {
+        public RelativeLayout(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height)
+            {
+            }
+
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source)
+            {
+            }
+        }
+    }
+
+    public class FrameLayout : ViewGroup
+    {
+        public FrameLayout(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height)
+            {
+            }
+
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source)
+            {
+            }
+        }
+    }
+
+    public class ScrollView : FrameLayout
+    {
+        public ScrollView(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+    }
+
+    public interface IAdapter
+    {
+        int Count { get; }
+        Java.Lang.Object GetItem(int position);
+        long GetItemId(int position);
+        View GetView(int position, View convertView, ViewGroup parent);
+    }
+
+    public interface IListAdapter : IAdapter
+    {
+    }
+
+    public interface ISpinnerAdapter : IAdapter
+    {
+        View GetDropDownView(int position, View convertView, ViewGroup parent);
+    }
+
+    public interface IFilterable
+    {
+        Filter Filter { get; }
+    }
+
+    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
+    {
+        internal event Action Changed;
+        public abstract int Count { get; }
+        public virtual bool IsEmpty => Count == 0;
+        public abstract Java.Lang.Object GetItem(int position);
+        public abstract long GetItemId(int position);
+        public abstract View GetView(int position, View convertView, ViewGroup parent);
+        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
+        public void NotifyDataSetChanged() => Changed?.Invoke();
+    }
+
+    public abstract class BaseAdapter<T> : BaseAdapter
+    {
+        public abstract T this[int position] { get; }
+        public override Java.Lang.Object GetItem(int position) => Java.Lang.Object.From(this[position]);
+    }
+
+    // Rows of text: each item's ToString in the layout's TextView (or its textViewResourceId).
+    public class ArrayAdapter : BaseAdapter
+    {
+        readonly Context context;
+        readonly int resource, textViewId;
+        int dropDownResource;
+        internal readonly IList Items;
+
+        public ArrayAdapter(Context context, int resource) : this(context, resource, 0, new List<object>())
+        {
+        }
+
+        public ArrayAdapter(Context context, int resource, IList objects) : this(context, resource, 0, objects)
+        {
+        }
+
+        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList objects)
+        {
+            this.context = context;
+            this.resource = dropDownResource = resource;
+            textViewId = textViewResourceId;
+            Items = objects;
+        }
+
+        public override int Count => Items.Count;
+        public override Java.Lang.Object GetItem(int position) => Java.Lang.Object.From(Items[position]);
+        public override long GetItemId(int position) => position;
+        public void SetDropDownViewResource(int resource) => dropDownResource = resource;
+        public override View GetView(int position, View convertView, ViewGroup parent) => Row(resource, position, convertView);
+        public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Row(dropDownResource, position, convertView);
+
+        public void Add(Java.Lang.Object item) => Change(() => Items.Add(Java.Lang.Object.Unwrap(item)));
+        public void Clear() => Change(Items.Clear);
+        public void Remove(Java.Lang.Object item) => Change(() => Items.Remove(Java.Lang.Object.Unwrap(item)));
+
+        internal void Change(Action a)
+        {
+            a();
+            NotifyDataSetChanged();
+        }
+
+        View Row(int res, int position, View convertView)
+        {
+            var row = convertView ?? (Layouts.IsFramework(res) ? new TextView(context) { Id = Android.Resource.Id.Text1 } : LayoutInflater.From(context).Inflate(res, null, false));
+            var text = textViewId != 0 ? row.FindViewById<TextView>(textViewId) : (TextView)row.Find(v => v is TextView);
+            text.Text = Items[position]?.ToString();
+            return row;
+        }
+    }
+
+    public class ArrayAdapter<T> : ArrayAdapter
+    {
+        public ArrayAdapter(Context context, int resource) : base(context, resource, new List<T>())
+        {
+        }
+
+        public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource, (IList)objects)
+        {
+        }
+
+        public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, objects)
+        {
+        }
+
+        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, textViewResourceId, (IList)objects)
+        {
+        }
+
+        public new T GetItem(int position) => (T)Items[position];
+        public void Add(T item) => Change(() => Items.Add(item));
+        public void Remove(T item) => Change(() => Items.Remove(item));
+    }
+
+    public abstract class AdapterView : ViewGroup
+    {
+        public const int InvalidPosition = -1;
+        bool layoutPending;
+        internal IAdapter RawAdapter;
+        internal readonly List<View> Rows = new();
+
+        protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public int Count => RawAdapter?.Count ?? 0;
+        public int SelectedItemPosition { get; protected set; } = InvalidPosition;
+        public Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 && SelectedItemPosition < Count ? RawAdapter.GetItem(SelectedItemPosition) : null;
+        public event EventHandler<ItemClickEventArgs> ItemClick;
+        public event EventHandler<ItemSelectedEventArgs> ItemSelected;
+        public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
+        public virtual void SetSelection(int position) => SelectedItemPosition = position;
+
+        internal void PerformItemClick(View row, int position) => ItemClick?.Invoke(this, new ItemClickEventArgs(this, row, position, RawAdapter.GetItemId(position)));
+        internal void RaiseSelected(int position) => ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, Rows.FirstOrDefault(), position, RawAdapter.GetItemId(position)));
+
+        internal void SetRawAdapter(IAdapter adapter)
+        {
+            if (RawAdapter is BaseAdapter old)
+            {
+                old.Changed -= Refresh;
+            }
+            RawAdapter = adapter;
+            if (adapter is BaseAdapter b)
+            {
+                b.Changed += Refresh;
+            }
+            Refresh();
+        }
+
+        // Like a phone, the rows are asked for at the next layout pass on the UI loop.
+        void Refresh()
+        {
+            if (layoutPending)
+            {
+                return;
+            }
+            layoutPending = true;
+            Phone.Post(() =>
+            {
+                layoutPending = false;
+                RemoveAllViews();
+                Rows.Clear();
+                if (RawAdapter != null)
+                {
+                    LayoutRows();
+                }
+            });
+        }
+
+        internal virtual void LayoutRows()
+        {
+            for (int i = 0; i < RawAdapter.Count; i++)
+            {
+                var row = RawAdapter.GetView(i, null, this);
+                Rows.Add(row);
+                AddView(row);
+            }
+        }
+
+        public class ItemClickEventArgs : EventArgs
+        {
+            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+            {
+                Parent = parent;
+                View = view;
+                Position = position;
+                Id = id;
+            }
+
+            public AdapterView Parent { get; }
+            public View View { get; }
+            public int Position { get; }
+            public long Id { get; }
+        }
+
+        public class ItemSelectedEventArgs : ItemClickEventArgs
+        {
+            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) : base(parent, view, position, id)
+            {
+            }
+        }
+    }
+
+    public abstract class AdapterView<T> : AdapterView where T : IAdapter
+    {
+        protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public virtual T Adapter { get => (T)RawAdapter; set => SetRawAdapter(value); }
+    }
+
+    public abstract class AbsListView : AdapterView<IListAdapter>
+    {
+        protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public void SmoothScrollToPosition(int position) => SetSelection(position);
+    }
+
+    public class ListView : AbsListView
+    {
+        public ListView(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+    }
+
+    public class GridView : AbsListView
+    {
+        public GridView(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+    }
+
+    // Shows the selected item's row; selecting (first layout included) raises ItemSelected.
+    public class Spinner : AdapterView<ISpinnerAdapter>
+    {
+        public Spinner(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+        }
+
+        public override void SetSelection(int position)
+        {
+            if (position < 0 || position >= Count || position == SelectedItemPosition)
+            {
+                return;
+            }
+            SelectedItemPosition = position;
+            RemoveAllViews();
+            Rows.Clear();
+            LayoutRows();
+            RaiseSelected(position);
+        }
+
+        internal override void LayoutRows()
+        {
+            if (Count == 0)
+            {
+                SelectedItemPosition = InvalidPosition;
+                return;
+            }
+            if (SelectedItemPosition < 0 || SelectedItemPosition >= Count)
+            {
+                SelectedItemPosition = 0;
+                Phone.Post(() => RaiseSelected(0));
+            }
+            var row = RawAdapter.GetView(SelectedItemPosition, null, this);
+            Rows.Add(row);
+            AddView(row);
+        }
+    }
+
+    // Filtering and publishing run on the UI loop, one after the other.
+    public abstract class Filter : Java.Lang.Object
+    {
+        protected abstract FilterResults PerformFiltering(Java.Lang.ICharSequence constraint);
+        protected abstract void PublishResults(Java.Lang.ICharSequence constraint, FilterResults results);
+        public void InvokeFilter(string constraint) => InvokeFilter(constraint == null ? null : new Java.Lang.String(constraint));
+        public void InvokeFilter(Java.Lang.ICharSequence constraint) => Phone.Post(() => PublishResults(constraint, PerformFiltering(constraint)));
+
+        public class FilterResults : Java.Lang.Object
+        {
+            public Java.Lang.Object Values { get; set; }
+            public int Count { get; set; }
+        }
+    }
+
+    public enum ToastLength
+    {
+        Short = 0,
+        Long = 1
+    }
+
+    public class Toast : Java.Lang.Object
+    {
+        string text;
+
+        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast { text = text };
+        public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration) => new Toast { text = text?.ToString() };
+        public void Show()
+        {
+            lock (Phone.Log)
+            {
+                Phone.Toasts.Add(text);
+            }
+        }
+    }
+}
