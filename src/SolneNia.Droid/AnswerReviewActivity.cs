@@ -210,10 +210,15 @@ namespace SolneNia.Droid
 					AnswerItem itemToUpdate = CustomDeclaration.SelectedAnswer;
 					itemToUpdate.Rating = answerRating.Rating;
 					itemToUpdate.Comment = answerComments.Text.Trim();
+					var by = itemToUpdate.By;
+					var forQuestion = itemToUpdate.ForQuestion;
 					itemToUpdate.By = null;
 					itemToUpdate.ForQuestion = null;
 					SetProgressBarIndeterminateVisibility(true);
 					await answerTable.UpdateAsync(itemToUpdate);
+					//The thread's row is this same item: give it back its question and answerer
+					itemToUpdate.By = by;
+					itemToUpdate.ForQuestion = forQuestion;
 					SetProgressBarIndeterminateVisibility(false);
 					savebtn.SetImageResource(Resource.Drawable.saveBtn);
 					_springSaving.SetSpringConfig(SpringConfig.FromOrigamiTensionAndFriction(5, 5));

@@ -30,7 +30,7 @@ static class Program
         Backend.Load(File.Exists(state) ? state : settings.BackendData);
         SolneNia.Droid.Classes.CustomDeclaration.GeoCodeBaseUrl = Geocoder.GeocodeServer.Start();
         Phone.Start(typeof(SolneNia.Droid.Activities.SplashActivity).Assembly, settings);
-        Console.Write(Phone.Screen());
+        Console.Write(Phone.Screen(true));
         Console.WriteLine(Help);
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -50,7 +50,7 @@ static class Program
                 Command(line);
                 Directory.CreateDirectory(settings.DataFolder);
                 Backend.Save(state);
-                Console.Write(Phone.Screen());
+                Console.Write(Phone.Screen(true));
             }
             catch (Exception e) when (e is ArgumentException || e is InvalidOperationException || e is FormatException || e is IndexOutOfRangeException)
             {

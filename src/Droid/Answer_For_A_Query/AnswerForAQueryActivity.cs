@@ -207,6 +207,7 @@ namespace SolneNia.Droid
                     imageViewProfilePicture.Click += delegate { CustomDeclaration.SelectedUser = CustomDeclaration.SelectedQuery.By; StartActivity(typeof(ProfileActivity)); };
 
                     var buttonReplytoQuery = FindViewById<ImageButton>(Resource.Id.buttonReplytoQuery);
+                    buttonReplytoQuery.Click -= button_Click;
                     buttonReplytoQuery.Click += button_Click;
 
                     SetProgressBarIndeterminateVisibility(true);

@@ -18,8 +18,9 @@ namespace Android.Host
     public static partial class Phone
     {
         static readonly List<Activity> stack = new();
+        static readonly List<Activity> started = new(); // since the last screen, to show the screens passed on the way
         static readonly LocationManager locationManager = new();
-        static int toastsShown, intentsShown, exceptionsShown;
+        static int toastsShown, intentsShown, exceptionsShown, logShown;
         internal static readonly List<Dialog> Dialogs = new();
         internal static readonly List<ILocationListener> LocationListeners = new();
 
@@ -87,6 +88,9 @@ namespace Android.Host
                 prev.State = 2;
                 Guard(prev.OnPause);
             }
+            // ClearTop: the activity's open instance and all above it close once the new one is up.
+            int at = (intent.Flags & ActivityFlags.ClearTop) != 0 ? stack.FindLastIndex(x => x.GetType() == intent.Component) : -1;
+            var cleared = at >= 0 ? stack.Skip(at).Reverse().ToList() : new List<Activity>();
             Activity a;
             try
             {
@@ -105,12 +109,18 @@ namespace Android.Host
             a.Caller = caller;
             a.RequestCode = requestCode;
             stack.Add(a);
+            started.Add(a);
             Guard(() => a.OnCreate(null));
             if (!a.IsFinishing)
             {
                 Resume(a);
                 Guard(() => a.OnPostCreate(null));
                 Post(() => Guard(() => BuildMenu(a)));
+            }
+            foreach (var old in cleared)
+            {
+                old.IsFinishing = true;
+                Destroy(old);
             }
             if (prev != null && prev != Current && stack.Contains(prev) && !prev.IsFinishing)
             {
@@ -181,6 +191,7 @@ namespace Android.Host
         public static void Start(Assembly app, PhoneSettings settings) => Do(() =>
         {
             stack.Clear();
+            started.Clear();
             Dialogs.Clear();
             LocationListeners.Clear();
             lock (Log)
@@ -190,7 +201,7 @@ namespace Android.Host
                 Log.Clear();
                 Exceptions.Clear();
             }
-            toastsShown = intentsShown = exceptionsShown = 0;
+            toastsShown = intentsShown = exceptionsShown = logShown = 0;
             pendingOps = stuckOps = 0;
             PushReceiver = null;
             Settings = settings ?? new PhoneSettings();
@@ -224,7 +235,11 @@ namespace Android.Host
         public static void Type(string id, string text)
         {
             var v = Touchable<EditText>(id);
-            Do(() => v.Text = text);
+            Do(() =>
+            {
+                v.Error = null; // typing clears the error shown on the field, as on a phone
+                v.Text = text;
+            });
         }
 
         public static void Check(string id)
@@ -410,11 +425,19 @@ namespace Android.Host
 
         // ---- the screen as text ----
 
-        public static string Screen()
+        // The screen; with passed, first the screens of activities that opened since the last screen and are
+        // no longer on top (the splash on its way to the next screen).
+        public static string Screen(bool passed = false)
         {
             OnLoop(() => 0);
             var sb = new StringBuilder();
             var a = Current;
+            foreach (var p in passed ? started.Where(x => x != a).ToList() : new List<Activity>())
+            {
+                sb.AppendLine($"== {p.GetType().Name}" + (string.IsNullOrEmpty(p.Title) ? "" : $" \"{p.Title}\"") + (stack.Contains(p) ? " (covered)" : " (closed)"));
+                Dump(sb, p.Content, "  ");
+            }
+            started.Clear();
             if (a == null)
             {
                 sb.AppendLine("(no activity: the app is closed)");
@@ -463,6 +486,12 @@ namespace Android.Host
                 {
                     sb.AppendLine("exception: " + e.Split('\n')[0].Trim());
                 }
+                // The log (crash reports the app sent, Android.Util.Log, timeouts); escaped exceptions are above.
+                foreach (var l in Log.Skip(logShown).Where(l => !l.StartsWith("EXCEPTION ")))
+                {
+                    sb.AppendLine("log: " + One(l));
+                }
+                logShown = Log.Count;
                 toastsShown = Toasts.Count;
                 intentsShown = Intents.Count;
                 exceptionsShown = Exceptions.Count;

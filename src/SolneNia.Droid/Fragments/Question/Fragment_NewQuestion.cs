@@ -43,7 +43,7 @@ namespace SolneNia.Droid
                     item.ById = CustomDeclaration.LoggedInUseId;
                     item.Content = this.editTextNewQuery.Text;
                     item.IsAnswered = false;
-                    item.AtLocation = CustomDeclaration.CurrentLocation.ToString();
+                    item.AtLocation = (CustomDeclaration.CurrentLocation ?? CustomDeclaration.UserBaseLocation).ToString();
                     item.Date = DateTime.Now;
                     await this.questionTable.InsertAsync(item);
                     CustomDeclaration.QuestionNeedsReload = true;

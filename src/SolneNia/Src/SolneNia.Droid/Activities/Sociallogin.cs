@@ -87,7 +87,7 @@ namespace SolneNia.Droid.Activities
         {
             StartActivity(typeof(RegistrationActivity));
             CustomDeclaration.isFirstSession = true;
-            CustomDeclaration.clientStorage.Add("FbToken", "");
+            CustomDeclaration.clientStorage["FbToken"] = "";
             CustomDeclaration.clientStorage.Save();
             Finish();
         }
@@ -147,7 +147,7 @@ namespace SolneNia.Droid.Activities
                 CustomDeclaration.fbName = user.Name; //name of the user.
                 CustomDeclaration.fbGender = user.GetProperty("gender").ToString(); //gender of the user
                 CustomDeclaration.fbToken = Session.ActiveSession.AccessToken;
-                CustomDeclaration.clientStorage.Add("FbToken", Session.ActiveSession.AccessToken);
+                CustomDeclaration.clientStorage["FbToken"] = Session.ActiveSession.AccessToken;
                 CustomDeclaration.clientStorage.Save();
                 SetProgressBarIndeterminateVisibility(false);
                 CustomDeclaration.isFirstSession = true;

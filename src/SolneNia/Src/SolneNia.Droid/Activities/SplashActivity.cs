@@ -212,9 +212,9 @@ namespace SolneNia.Droid.Activities
 
         private void SaveUserID(UserItem user)
         {
-            CustomDeclaration.clientStorage.Add("DeviceKey", CustomDeclaration.DeviceUniqueId);
-            CustomDeclaration.clientStorage.Add("UserID", user.id);
-            CustomDeclaration.clientStorage.Add("BaseLocation", user.BaseLocation);
+            CustomDeclaration.clientStorage["DeviceKey"] = CustomDeclaration.DeviceUniqueId;
+            CustomDeclaration.clientStorage["UserID"] = user.id;
+            CustomDeclaration.clientStorage["BaseLocation"] = user.BaseLocation;
             CustomDeclaration.clientStorage.Save();
 
 
