@@ -59,6 +59,13 @@ namespace SolneNia.Droid.Tests
             return settings;
         }
 
+        // The app started again on the same phone, as a new process.
+        public static void Restart(PhoneSettings settings)
+        {
+            ResetStatics();
+            Phone.Start(app, settings);
+        }
+
         // Signed in as Asha, on her landing page.
         public static void StartAsAsha() => Start(AshasPhone, "u-asha");
 

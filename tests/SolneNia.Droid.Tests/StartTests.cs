@@ -65,7 +65,7 @@ namespace SolneNia.Droid.Tests
             App.Screen<Sociallogin>();
             Assert.Equal("u-asha", Stored(settings)["UserID"]);
 
-            Restart(settings);
+            App.Restart(settings);
             App.Screen<Sociallogin>();
             Phone.Click("txtLoginWithoutFb");
             App.Screen<RegistrationActivity>();
@@ -130,7 +130,7 @@ namespace SolneNia.Droid.Tests
             Phone.Back();
             Assert.Null(Phone.Current);
 
-            Restart(settings);
+            App.Restart(settings);
             Phone.Click(choice);
 
             App.Screen<RegistrationActivity>();
@@ -255,12 +255,5 @@ namespace SolneNia.Droid.Tests
         // The app's stored key/values as the phone keeps them.
         static Dictionary<string, object> Stored(PhoneSettings settings) =>
             JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(Path.Combine(settings.DataFolder, "settings.json")));
-
-        // The app started again on the same phone, as a new process.
-        static void Restart(PhoneSettings settings)
-        {
-            typeof(App).GetMethod("ResetStatics", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            Phone.Start(typeof(SplashActivity).Assembly, settings);
-        }
     }
 }
