@@ -77,16 +77,19 @@ namespace SolneNia.Droid.Tests
 
         public static string Text(string id) => ((Android.Widget.TextView)Phone.Find(id)).Text;
 
+        // The app's static fields as a new process has them, read before any test runs.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void ReadStatics()
+        {
+            initial = app.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly && f.Name != nameof(CustomDeclaration.GeoCodeBaseUrl))
+                .Select(f => (f, f.GetValue(null))).ToList();
+        }
+
         // Each start is a new process for the app: its static fields go back to their first values.
         static void ResetStatics()
         {
-            var fields = app.GetTypes().Where(t => !t.IsGenericTypeDefinition)
-                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                .Where(f => !f.IsLiteral && !f.IsInitOnly && f.Name != nameof(CustomDeclaration.GeoCodeBaseUrl));
-            if (initial == null)
-            {
-                initial = fields.Select(f => (f, f.GetValue(null))).ToList();
-            }
             foreach (var (field, value) in initial)
             {
                 field.SetValue(null, value);
