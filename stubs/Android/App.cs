@@ -20,8 +20,6 @@ namespace Android
         public class Color
         {
             public const int Transparent = 17170445;
-            public const int White = 17170443;
-            public const int Black = 17170444;
         }
 
         public class Id
@@ -29,12 +27,6 @@ namespace Android
             public const int Home = 16908332;
             public const int Content = 16908290;
             public const int Text1 = 16908308;
-        }
-
-        public class Layout
-        {
-            public const int SimpleListItem1 = 17367043;
-            public const int SimpleSpinnerItem = 17367048;
         }
     }
 }
@@ -48,18 +40,12 @@ namespace Android.App
         public bool MainLauncher { get; set; }
         public bool NoHistory { get; set; }
         public string Theme { get; set; }
-        public string Icon { get; set; }
-        public string Name { get; set; }
-        public bool Exported { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class ServiceAttribute : Attribute
     {
-        public string Name { get; set; }
-        public bool Exported { get; set; }
-        public string Permission { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -87,19 +73,12 @@ namespace Android.App
         {
         }
 
-        public UsesPermissionAttribute(string name)
-        {
-            Name = name;
-        }
-
         public string Name { get; set; }
     }
 
     public enum Result
     {
-        Canceled = 0,
-        FirstUser = 1,
-        Ok = -1
+        Canceled = 0
     }
 
     public class Application : Context
@@ -109,23 +88,11 @@ namespace Android.App
 
     public class Service : Context
     {
-        public virtual void OnCreate()
-        {
-        }
-
     }
 
     public abstract class IntentService : Service
     {
         protected IntentService()
-        {
-        }
-
-        protected IntentService(string name)
-        {
-        }
-
-        protected virtual void OnHandleIntent(Intent intent)
         {
         }
     }
@@ -136,8 +103,6 @@ namespace Android.App
         public void SetIcon(int resId) { }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
         public void SetStackedBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
-        public void SetDisplayHomeAsUpEnabled(bool on) { }
-        public void SetHomeButtonEnabled(bool on) { }
     }
 
     public class Activity : Context
@@ -147,8 +112,6 @@ namespace Android.App
         internal int State; // 0 created, 1 stopped, 2 started (paused), 3 resumed, -1 destroyed
         internal Activity Caller;
         internal int RequestCode = -1;
-        internal Result ResultCode = Result.Canceled;
-        internal Intent ResultData;
         FragmentManager fragments;
 
         public Activity()
@@ -163,7 +126,6 @@ namespace Android.App
         public ActionBar ActionBar { get; } = new ActionBar();
         public string Title { get => ActionBar.Title; set => ActionBar.Title = value; }
         public LayoutInflater LayoutInflater => new LayoutInflater(this);
-        public MenuInflater MenuInflater => new MenuInflater(this);
         public FragmentManager FragmentManager => fragments ??= NewFragmentManager();
         internal virtual FragmentManager NewFragmentManager() => new FragmentManager(this);
 
@@ -181,37 +143,19 @@ namespace Android.App
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual bool OnMenuItemSelected(int featureId, IMenuItem item) => OnOptionsItemSelected(item);
-        public virtual void OnConfigurationChanged(Configuration newConfig) { }
-
         public virtual void SetContentView(int layoutResID)
         {
             Content.RemoveAllViews();
             LayoutInflater.Inflate(layoutResID, Content, true);
         }
 
-        public virtual void SetContentView(View view)
-        {
-            Content.RemoveAllViews();
-            Content.AddView(view);
-        }
-
         public T FindViewById<T>(int id) where T : View => Content.FindViewById<T>(id);
-        public View FindViewById(int id) => Content.FindViewById(id);
         public virtual void Finish() => Phone.FinishActivity(this);
-        public void StartActivityForResult(Type type, int requestCode) => StartActivityForResult(new Intent(this, type), requestCode);
         public void StartActivityForResult(Intent intent, int requestCode) => Phone.StartActivity(this, intent, requestCode);
-        public void SetResult(Result resultCode) => ResultCode = resultCode;
-
-        public void SetResult(Result resultCode, Intent data)
-        {
-            ResultCode = resultCode;
-            ResultData = data;
-        }
 
         public void RunOnUiThread(Action action) => Phone.RunOnUiThread(action);
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
         public void SetProgressBarIndeterminateVisibility(bool visible) => ProgressBarShown = visible;
-        public void InvalidateOptionsMenu() => Phone.Post(() => Phone.BuildMenu(this));
     }
 
     public class Dialog : Java.Lang.Object
@@ -230,11 +174,6 @@ namespace Android.App
         public bool Cancelable { get; private set; } = true;
         public event EventHandler DismissEvent;
         public void SetTitle(string title) => Title = title;
-        public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetContentView(int layoutResID) => new LayoutInflater(Context).Inflate(layoutResID, Content, true);
-        public void SetContentView(View view) => Content.AddView(view);
-        public T FindViewById<T>(int id) where T : View => Content.FindViewById<T>(id);
-
         public virtual void Show()
         {
             if (IsShowing)
@@ -263,15 +202,12 @@ namespace Android.App
     {
         public string Message { get; private set; }
         public string[] Items { get; private set; }
-        public IEnumerable<string> ButtonTexts => Buttons.Select(b => b.Text);
         internal EventHandler<DialogClickEventArgs> ItemsHandler;
         internal readonly List<(string Text, int Which, EventHandler<DialogClickEventArgs> Handler)> Buttons = new();
 
         protected AlertDialog(Context context) : base(context)
         {
         }
-
-        public void SetMessage(string message) => Message = message;
 
         public class Builder
         {
@@ -284,13 +220,8 @@ namespace Android.App
 
             public Builder SetTitle(string title) => Do(() => dialog.SetTitle(title));
             public Builder SetMessage(string message) => Do(() => dialog.Message = message);
-            public Builder SetIcon(int iconId) => this;
-            public Builder SetCancelable(bool cancelable) => Do(() => dialog.SetCancelable(cancelable));
-            public Builder SetView(View view) => Do(() => dialog.Content.AddView(view));
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(text, -1, handler);
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(text, -2, handler);
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(text, -3, handler);
-
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) => Do(() =>
             {
                 dialog.Items = items;
@@ -324,12 +255,8 @@ namespace Android.App
         internal int ContainerId;
         internal string FragmentTag;
         public Activity Activity { get; internal set; }
-        public Bundle Arguments { get; set; }
         public View View { get; internal set; }
-        public Resources Resources => Activity.Resources;
-        public FragmentManager FragmentManager => Activity?.FragmentManager;
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
-        public void StartActivity(Type type) => Activity.StartActivity(type);
         public virtual void OnAttach(Activity activity) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
@@ -387,7 +314,6 @@ namespace Android.App
         }
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-        public bool ExecutePendingTransactions() => Phone.RunPending();
     }
 
     public class FragmentTransaction : Java.Lang.Object
@@ -399,8 +325,6 @@ namespace Android.App
         {
             this.manager = manager;
         }
-
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Add(containerViewId, fragment, null);
 
         public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Op(() =>
         {
@@ -423,10 +347,6 @@ namespace Android.App
             });
             return Add(containerViewId, fragment, tag);
         }
-
-        public FragmentTransaction Remove(Fragment fragment) => Op(() => RemoveNow(fragment));
-        public FragmentTransaction AddToBackStack(string name) => this;
-
         public int Commit()
         {
             Phone.Post(() => ops.ForEach(o => o()));
@@ -454,10 +374,7 @@ namespace Android.Content
     [AttributeUsage(AttributeTargets.Class)]
     public class BroadcastReceiverAttribute : Attribute
     {
-        public string Name { get; set; }
         public string Permission { get; set; }
-        public bool Enabled { get; set; }
-        public bool Exported { get; set; }
     }
 
     public class DialogClickEventArgs : EventArgs
@@ -476,7 +393,6 @@ namespace Android.Content
         ClearTask = 0x8000,
         NewTask = 0x10000000,
         ClearTop = 0x4000000,
-        SingleTop = 0x20000000,
         NoHistory = 0x40000000
     }
 
@@ -499,16 +415,12 @@ namespace Android.Content
 
     public abstract class BroadcastReceiver : Java.Lang.Object
     {
-        public virtual void OnReceive(Context context, Intent intent)
-        {
-        }
     }
 
     public class Intent : Java.Lang.Object
     {
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
-        public const string ActionSendto = "android.intent.action.SENDTO";
         public const string ActionChooser = "android.intent.action.CHOOSER";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
@@ -548,16 +460,9 @@ namespace Android.Content
         public Intent SetData(Android.Net.Uri data) => Do(() => Data = data);
         public Intent AddFlags(ActivityFlags flags) => Do(() => Flags |= flags);
         public Intent PutExtra(string name, string value) => Put(name, value);
-        public Intent PutExtra(string name, int value) => Put(name, value);
-        public Intent PutExtra(string name, bool value) => Put(name, value);
         public Intent PutExtra(string name, string[] value) => Put(name, value);
         public Intent PutExtra(string name, Java.Lang.ICharSequence value) => Put(name, value);
-        public Intent PutExtra(string name, Bundle value) => Put(name, value);
         public Intent PutExtra(string name, Intent value) => Put(name, value);
-        public Intent PutExtras(Bundle extras) => Do(() => (Extras ??= new Bundle()).PutAll(extras));
-        public string GetStringExtra(string name) => Extras?.GetString(name);
-        public int GetIntExtra(string name, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(name, defaultValue);
-        public bool GetBooleanExtra(string name, bool defaultValue) => Extras == null ? defaultValue : Extras.GetBoolean(name, defaultValue);
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);
 
         // One line saying what was asked of another app (the phone records it).
@@ -589,27 +494,16 @@ namespace Android.Content.PM
 {
     public enum ScreenOrientation
     {
-        Unspecified = -1,
-        Landscape = 0,
-        Portrait = 1,
-        User = 2,
-        Behind = 3,
-        Sensor = 4,
-        Nosensor = 5
+        Portrait = 1
     }
 }
 
 namespace Android.Content.Res
 {
-    public class Configuration : Java.Lang.Object
-    {
-    }
-
     public class Resources : Java.Lang.Object
     {
         public static Resources System { get; } = new Resources();
         public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();
-        public Configuration Configuration { get; } = new Configuration();
     }
 
     public class AssetManager : Java.Lang.Object
@@ -647,34 +541,7 @@ namespace Android.OS
         public Bundle()
         {
         }
-
-        public Bundle(Bundle b)
-        {
-            PutAll(b);
-        }
-
-        public bool ContainsKey(string key) => Map.ContainsKey(key);
         public ICollection<string> KeySet() => Map.Keys.ToList();
-        public void PutAll(Bundle b) { foreach (var kv in b.Map) Map[kv.Key] = kv.Value; }
-        public void PutString(string key, string value) => Map[key] = value;
-        public void PutInt(string key, int value) => Map[key] = value;
-        public void PutBoolean(string key, bool value) => Map[key] = value;
-        public Java.Lang.Object Get(string key) => Java.Lang.Object.From(Map.GetValueOrDefault(key));
         public string GetString(string key) => Map.GetValueOrDefault(key) is object v && (v is string || v is Java.Lang.ICharSequence) ? v.ToString() : null;
-        public string GetString(string key, string defaultValue) => GetString(key) ?? defaultValue;
-        public int GetInt(string key, int defaultValue = 0) => Map.GetValueOrDefault(key) is int i ? i : defaultValue;
-        public bool GetBoolean(string key, bool defaultValue = false) => Map.GetValueOrDefault(key) is bool b ? b : defaultValue;
-    }
-
-    // Posts work to the phone's one UI loop.
-    public class Handler : Java.Lang.Object
-    {
-        public bool Post(Action action)
-        {
-            Phone.Post(action);
-            return true;
-        }
-
-        public bool PostDelayed(Action action, long delayMillis) => Post(action);
     }
 }

@@ -2,7 +2,6 @@
 // runtime here): graphics are plain data holders; system services answer from the phone's settings (Host/Phone.cs).
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using Android.Content.Res;
@@ -36,9 +35,6 @@ namespace Android.Graphics
         public byte G { get; }
         public byte B { get; }
         public byte A { get; }
-        public static Color Transparent => new Color(0);
-        public static Color Black => new Color(0, 0, 0);
-        public static Color White => new Color(255, 255, 255);
         public int ToArgb() => A << 24 | R << 16 | G << 8 | B;
         public static int Rgb(int r, int g, int b) => new Color(r, g, b).ToArgb();
 
@@ -57,8 +53,6 @@ namespace Android.Graphics
         public int Width { get; private set; }
         public int Height { get; private set; }
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap { Width = width, Height = height };
-        public void Recycle() { }
-
         public class Config : Java.Lang.Object
         {
             public static Config Argb8888 { get; } = new Config();
@@ -141,10 +135,7 @@ namespace Android.Graphics
 
     public enum TypefaceStyle
     {
-        Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldItalic = 3
+        Normal = 0
     }
 
     public class Typeface : Java.Lang.Object
@@ -204,24 +195,16 @@ namespace Android.Locations
 {
     public enum Accuracy
     {
-        NoRequirement = 0,
-        Fine = 1,
         Coarse = 2
     }
 
     public enum Power
     {
-        NoRequirement = 0,
-        Low = 1,
-        Medium = 2,
-        High = 3
+        Medium = 2
     }
 
     public enum Availability
     {
-        OutOfService = 0,
-        TemporarilyUnavailable = 1,
-        Available = 2
     }
 
     public interface ILocationListener
@@ -254,10 +237,6 @@ namespace Android.Locations
     public class LocationManager : Java.Lang.Object
     {
         public const string NetworkProvider = "network";
-
-        public Location GetLastKnownLocation(string provider) => Phone.Fix(provider);
-        public void RemoveUpdates(ILocationListener listener) => Phone.LocationListeners.Remove(listener);
-
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
             if (!Phone.LocationListeners.Contains(listener))
@@ -338,9 +317,6 @@ namespace Android.Util
 {
     public interface IAttributeSet
     {
-        int AttributeCount { get; }
-        string GetAttributeName(int index);
-        string GetAttributeValue(int index);
         string GetAttributeValue(string namespaceUri, string name);
     }
 
@@ -352,9 +328,6 @@ namespace Android.Util
     // Writes to the phone's log ("E/tag: message").
     public static class Log
     {
-        public static int Debug(string tag, string msg) => Write("D", tag, msg);
-        public static int Info(string tag, string msg) => Write("I", tag, msg);
-        public static int Warn(string tag, string msg) => Write("W", tag, msg);
         public static int Error(string tag, string msg) => Write("E", tag, msg);
 
         static int Write(string level, string tag, string msg)

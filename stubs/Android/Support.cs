@@ -1,12 +1,9 @@
 // Stand-in for the Android support library v4 (no Android runtime here): FragmentActivity, support fragments,
-// fragment pager adapters, ViewPager (shows the adapter's current page) and DrawerLayout with its toggle.
+// fragment pager adapters and ViewPager (shows the adapter's current page).
 using System;
-using System.Linq;
 using Android.Content;
-using Android.Content.Res;
 using Android.Host;
 using Android.Support.V4.View;
-using Android.Support.V4.Widget;
 using Android.Util;
 using Android.Views;
 
@@ -28,15 +25,6 @@ namespace Android.Support.V4.App
         internal FragmentManager(Android.App.Activity host) : base(host)
         {
         }
-
-        public new FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-    }
-
-    public class FragmentTransaction : Android.App.FragmentTransaction
-    {
-        internal FragmentTransaction(FragmentManager manager) : base(manager)
-        {
-        }
     }
 
     // Makes each page's fragment as it is shown and destroys it when it leaves.
@@ -50,8 +38,6 @@ namespace Android.Support.V4.App
         }
 
         public abstract Fragment GetItem(int position);
-        public override bool IsViewFromObject(Android.Views.View view, Java.Lang.Object @object) => ((Fragment)@object).View == view;
-
         public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
         {
             var f = GetItem(position);
@@ -68,67 +54,15 @@ namespace Android.Support.V4.App
             f.DetachFrom(container);
         }
     }
-
-    public abstract class FragmentPagerAdapter : FragmentStatePagerAdapter
-    {
-        protected FragmentPagerAdapter(FragmentManager fm) : base(fm)
-        {
-        }
-    }
-
-    public class ActionBarDrawerToggle : Java.Lang.Object, DrawerLayout.IDrawerListener
-    {
-        readonly DrawerLayout drawer;
-
-        public ActionBarDrawerToggle(Android.App.Activity activity, DrawerLayout drawerLayout, int drawerImageRes, int openDrawerContentDescRes, int closeDrawerContentDescRes)
-        {
-            drawer = drawerLayout;
-        }
-
-        public bool DrawerIndicatorEnabled { get; set; } = true;
-        public virtual void OnDrawerOpened(Android.Views.View drawerView) { }
-        public virtual void OnDrawerClosed(Android.Views.View drawerView) { }
-        public virtual void OnDrawerSlide(Android.Views.View drawerView, float slideOffset) { }
-        public virtual void OnDrawerStateChanged(int newState) { }
-        public void SyncState() { }
-        public void OnConfigurationChanged(Configuration newConfig) { }
-
-        // The home (app icon) item opens or closes the drawer.
-        public bool OnOptionsItemSelected(IMenuItem item)
-        {
-            if (item == null || item.ItemId != Android.Resource.Id.Home || !DrawerIndicatorEnabled)
-            {
-                return false;
-            }
-            if (drawer.IsDrawerOpen(GravityCompat.Start))
-            {
-                drawer.CloseDrawer(GravityCompat.Start);
-            }
-            else
-            {
-                drawer.OpenDrawer(GravityCompat.Start);
-            }
-            return true;
-        }
-    }
 }
 
 namespace Android.Support.V4.View
 {
-    public static class GravityCompat
-    {
-        public const int Start = 8388611;
-        public const int End = 8388613;
-    }
-
     public abstract class PagerAdapter : Java.Lang.Object
     {
-        internal event Action Changed;
         public abstract int Count { get; }
-        public abstract bool IsViewFromObject(Android.Views.View view, Java.Lang.Object @object);
         public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => throw new Java.Lang.Exception("Required method instantiateItem was not overridden");
         public virtual void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object) => throw new Java.Lang.Exception("Required method destroyItem was not overridden");
-        public void NotifyDataSetChanged() => Changed?.Invoke();
     }
 
     // Shows the adapter's current page (made at the next layout pass, as on a phone).
@@ -151,15 +85,10 @@ namespace Android.Support.V4.View
             set
             {
                 DestroyPage();
-                if (adapter != null)
-                {
-                    adapter.Changed -= Populate;
-                }
                 adapter = value;
                 current = 0;
                 if (adapter != null)
                 {
-                    adapter.Changed += Populate;
                     Phone.Post(Populate);
                 }
             }
@@ -220,75 +149,11 @@ namespace Android.Support.V4.View
 
 namespace Android.Support.V4.Widget
 {
-    // The first child is the content, the next one the drawer.
+    // Only the type: the app names this namespace in its usings but never makes a drawer.
     public class DrawerLayout : ViewGroup
     {
-        IDrawerListener listener;
-
         public DrawerLayout(Context context, IAttributeSet attrs = null) : base(context, attrs)
         {
-        }
-
-        public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
-        public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
-        internal Android.Views.View OpenDrawerView { get; private set; }
-        public void SetDrawerListener(IDrawerListener l) => listener = l;
-        public void AddDrawerListener(IDrawerListener l) => listener = l;
-        public bool IsDrawerOpen(Android.Views.View drawer) => drawer != null && OpenDrawerView == drawer;
-        public bool IsDrawerOpen(int gravity) => OpenDrawerView != null;
-        public void OpenDrawer(int gravity) => OpenDrawer(GetChildAt(1));
-        public void CloseDrawer(int gravity) => CloseDrawers();
-        public void CloseDrawer(Android.Views.View drawer) => CloseDrawers();
-
-        public void OpenDrawer(Android.Views.View drawer)
-        {
-            if (drawer == null || OpenDrawerView == drawer)
-            {
-                return;
-            }
-            OpenDrawerView = drawer;
-            listener?.OnDrawerOpened(drawer);
-            DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawer));
-        }
-
-        public void CloseDrawers()
-        {
-            var d = OpenDrawerView;
-            if (d == null)
-            {
-                return;
-            }
-            OpenDrawerView = null;
-            listener?.OnDrawerClosed(d);
-            DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(d));
-        }
-
-        public interface IDrawerListener
-        {
-            void OnDrawerClosed(Android.Views.View drawerView);
-            void OnDrawerOpened(Android.Views.View drawerView);
-            void OnDrawerSlide(Android.Views.View drawerView, float slideOffset);
-            void OnDrawerStateChanged(int newState);
-        }
-
-        public class DrawerOpenedEventArgs : EventArgs
-        {
-            public DrawerOpenedEventArgs(Android.Views.View drawerView)
-            {
-                DrawerView = drawerView;
-            }
-
-            public Android.Views.View DrawerView { get; }
-        }
-
-        public class DrawerClosedEventArgs : EventArgs
-        {
-            public DrawerClosedEventArgs(Android.Views.View drawerView)
-            {
-                DrawerView = drawerView;
-            }
-
-            public Android.Views.View DrawerView { get; }
         }
     }
 }

@@ -8,7 +8,6 @@ using Android.Host;
 using Android.OS;
 using Android.Runtime;
 using Android.Util;
-using Android.Views.Animations;
 
 namespace Android.Views
 {
@@ -21,9 +20,6 @@ namespace Android.Views
 
     public enum WindowFeatures
     {
-        OptionsPanel = 0,
-        NoTitle = 1,
-        Progress = 2,
         IndeterminateProgress = 5,
         ActionBar = 8,
         ActionBarOverlay = 9
@@ -42,10 +38,6 @@ namespace Android.Views
             Context = context;
         }
 
-        public View(Context context, IAttributeSet attrs, int defStyle) : this(context, attrs)
-        {
-        }
-
         protected View(IntPtr javaReference, JniHandleOwnership transfer)
         {
         }
@@ -62,8 +54,6 @@ namespace Android.Views
         public float Rotation { get; set; }
         public float ScaleX { get; set; } = 1;
         public float ScaleY { get; set; } = 1;
-        public float TranslationX { get; set; }
-        public float TranslationY { get; set; }
         public int ScrollX { get; private set; }
         public int ScrollY { get; private set; }
         public int Left => (LayoutParameters as ViewGroup.MarginLayoutParams)?.LeftMargin ?? 0;
@@ -113,11 +103,6 @@ namespace Android.Views
         internal virtual IEnumerable<View> Children => Enumerable.Empty<View>();
 
         public bool RequestFocus() => Focusable;
-        public void SetBackgroundColor(Android.Graphics.Color color) { }
-        public void SetBackgroundResource(int resid) => BackgroundName = Res.Name("Drawable", resid);
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) => BackgroundName = d?.ToString();
-        public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
-
         public void StartAnimation(Android.Views.Animations.Animation animation)
         {
             Animation = animation;
@@ -169,14 +154,7 @@ namespace Android.Views
         }
 
         internal override IEnumerable<View> Children => children;
-        public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
         public void AddView(View child) => AddView(child, -1);
-
-        public void AddView(View child, LayoutParams p)
-        {
-            child.LayoutParameters = p;
-            AddView(child);
-        }
 
         public virtual void AddView(View child, int index)
         {
@@ -222,9 +200,6 @@ namespace Android.Views
 
         public class LayoutParams : Java.Lang.Object
         {
-            public const int MatchParent = -1;
-            public const int WrapContent = -2;
-
             public LayoutParams(int width, int height)
             {
                 Width = width;
@@ -294,17 +269,12 @@ namespace Android.Views
 
     public interface IMenuItem
     {
-        int ItemId { get; }
         Java.Lang.ICharSequence TitleFormatted { get; }
     }
 
     public interface IMenu
     {
         IMenuItem Add(string title);
-        IMenuItem Add(int groupId, int itemId, int order, string title);
-        IMenuItem FindItem(int id);
-        int Size();
-        void Clear();
     }
 
     public class MenuItem : Java.Lang.Object, IMenuItem
@@ -330,71 +300,6 @@ namespace Android.Views
             var item = new MenuItem(itemId, title);
             Items.Add(item);
             return item;
-        }
-
-        public IMenuItem FindItem(int id) => Items.FirstOrDefault(i => i.ItemId == id);
-        public int Size() => Items.Count;
-        public void Clear() => Items.Clear();
-    }
-
-    // Reads a menu file (menu/<Name>.xml) shipped in the app, if it ships one.
-    public class MenuInflater : Java.Lang.Object
-    {
-        readonly Context context;
-
-        public MenuInflater(Context context)
-        {
-            this.context = context;
-        }
-
-        public void Inflate(int menuRes, IMenu menu)
-        {
-            foreach (var (id, title) in Layouts.MenuItems(menuRes))
-            {
-                menu.Add(0, id, 0, title);
-            }
-        }
-    }
-
-    // view.Animate(): the end values are reached in frames on the UI loop.
-    public class ViewPropertyAnimator : Java.Lang.Object
-    {
-        readonly View view;
-        readonly List<(Func<float> get, Action<float> set, float end)> props = new();
-
-        internal ViewPropertyAnimator(View view)
-        {
-            this.view = view;
-        }
-
-        public ViewPropertyAnimator Alpha(float v) => Prop(() => view.Alpha, x => view.Alpha = x, v);
-        public ViewPropertyAnimator Rotation(float v) => Prop(() => view.Rotation, x => view.Rotation = x, v);
-        public ViewPropertyAnimator ScaleX(float v) => Prop(() => view.ScaleX, x => view.ScaleX = x, v);
-        public ViewPropertyAnimator ScaleY(float v) => Prop(() => view.ScaleY, x => view.ScaleY = x, v);
-        public ViewPropertyAnimator TranslationX(float v) => Prop(() => view.TranslationX, x => view.TranslationX = x, v);
-        public ViewPropertyAnimator TranslationY(float v) => Prop(() => view.TranslationY, x => view.TranslationY = x, v);
-        public ViewPropertyAnimator SetDuration(long duration) => this;
-
-        public void Start()
-        {
-            var from = props.Select(p => p.get()).ToList();
-            Android.Views.Frames.Run(f =>
-            {
-                for (int i = 0; i < props.Count; i++)
-                {
-                    props[i].set(from[i] + (props[i].end - from[i]) * f);
-                }
-            }, null);
-        }
-
-        ViewPropertyAnimator Prop(Func<float> get, Action<float> set, float end)
-        {
-            props.Add((get, set, end));
-            if (props.Count == 1)
-            {
-                Phone.Post(Start);
-            }
-            return this;
         }
     }
 
@@ -496,9 +401,6 @@ namespace Android.Views.InputMethods
     [Flags]
     public enum HideSoftInputFlags
     {
-        None = 0,
-        ImplicitOnly = 1,
-        NotAlways = 2
     }
 
     // No on-screen keyboard here: showing or hiding it changes nothing the screen dump shows.
@@ -518,7 +420,6 @@ namespace Android.Animation
         public event EventHandler AnimationStart;
         public event EventHandler AnimationEnd;
         public abstract void Start();
-        public virtual void Cancel() => IsRunning = false;
         protected void RaiseStart() => AnimationStart?.Invoke(this, EventArgs.Empty);
         protected void RaiseEnd() => AnimationEnd?.Invoke(this, EventArgs.Empty);
     }
@@ -562,15 +463,6 @@ namespace Android.Animation
             });
         }
 
-        public override void Cancel()
-        {
-            if (IsRunning)
-            {
-                base.Cancel();
-                RaiseEnd();
-            }
-        }
-
         void Set(float fraction)
         {
             AnimatedFraction = fraction;
@@ -578,11 +470,8 @@ namespace Android.Animation
             int i = Math.Min((int)pos, values.Length - 2);
             float v = values.Length == 1 ? values[0] : values[i] + (values[i + 1] - values[i]) * (pos - i);
             AnimatedValue = ints ? (int)Math.Round(v) : v;
-            OnValue(AnimatedValue);
             Update?.Invoke(this, new AnimatorUpdateEventArgs(this));
         }
-
-        internal virtual void OnValue(Java.Lang.Object value) { }
 
         public class AnimatorUpdateEventArgs : EventArgs
         {
@@ -592,36 +481,6 @@ namespace Android.Animation
             }
 
             public ValueAnimator Animation { get; }
-        }
-    }
-
-    // Animates a property of the target (e.g. "alpha" → Alpha) through reflection.
-    public class ObjectAnimator : ValueAnimator
-    {
-        object target;
-        string property;
-
-        public static ObjectAnimator OfFloat(Java.Lang.Object target, string propertyName, params float[] values) => Make(target, propertyName, OfFloat(values));
-        public static ObjectAnimator OfInt(Java.Lang.Object target, string propertyName, params int[] values) => Make(target, propertyName, OfInt(values));
-
-        static ObjectAnimator Make(object target, string name, ValueAnimator v)
-        {
-            var a = new ObjectAnimator { target = target, property = char.ToUpperInvariant(name[0]) + name.Substring(1) };
-            a.values = v.values;
-            a.ints = v.ints;
-            return a;
-        }
-
-        public new ObjectAnimator SetDuration(long duration)
-        {
-            Duration = duration;
-            return this;
-        }
-
-        internal override void OnValue(Java.Lang.Object value)
-        {
-            var p = target.GetType().GetProperty(property);
-            p?.SetValue(target, Convert.ChangeType(Java.Lang.Object.Unwrap(value), p.PropertyType));
         }
     }
 }

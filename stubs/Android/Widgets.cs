@@ -152,8 +152,6 @@ namespace Android.Widget
         public string Image { get; set; }
         public void SetImageResource(int resId) => Image = Res.Name("Drawable", resId);
         public void SetImageBitmap(Bitmap bm) => Image = bm == null ? null : $"bitmap {bm.Width}x{bm.Height}";
-        public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) => Image = drawable?.ToString();
-        public void SetImageURI(Android.Net.Uri uri) => Image = uri?.ToString();
     }
 
     public class ImageButton : ImageView
@@ -214,17 +212,6 @@ namespace Android.Widget
         public LinearLayout(Context context, IAttributeSet attrs = null) : base(context, attrs)
         {
         }
-
-        public new class LayoutParams : MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source)
-            {
-            }
-        }
     }
 
     public class RadioGroup : LinearLayout
@@ -235,8 +222,6 @@ namespace Android.Widget
 
         public int CheckedRadioButtonId => Children.OfType<RadioButton>().FirstOrDefault(r => r.Checked)?.Id ?? -1;
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public void Check(int id) => Children.OfType<RadioButton>().FirstOrDefault(r => r.Id == id)?.Toggle();
-
         internal void Checked(RadioButton button)
         {
             foreach (var r in Children.OfType<RadioButton>().Where(r => r != button))
@@ -265,10 +250,6 @@ namespace Android.Widget
 
         public new class LayoutParams : MarginLayoutParams
         {
-            public LayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
             public LayoutParams(ViewGroup.LayoutParams source) : base(source)
             {
             }
@@ -287,10 +268,6 @@ namespace Android.Widget
 
         public new class LayoutParams : MarginLayoutParams
         {
-            public LayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
             public LayoutParams(ViewGroup.LayoutParams source) : base(source)
             {
             }
@@ -322,7 +299,6 @@ namespace Android.Widget
 
     public interface ISpinnerAdapter : IAdapter
     {
-        View GetDropDownView(int position, View convertView, ViewGroup parent);
     }
 
     public interface IFilterable
@@ -334,11 +310,9 @@ namespace Android.Widget
     {
         internal event Action Changed;
         public abstract int Count { get; }
-        public virtual bool IsEmpty => Count == 0;
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
         public void NotifyDataSetChanged() => Changed?.Invoke();
     }
 
@@ -353,12 +327,7 @@ namespace Android.Widget
     {
         readonly Context context;
         readonly int resource, textViewId;
-        int dropDownResource;
         internal readonly IList Items;
-
-        public ArrayAdapter(Context context, int resource) : this(context, resource, 0, new List<object>())
-        {
-        }
 
         public ArrayAdapter(Context context, int resource, IList objects) : this(context, resource, 0, objects)
         {
@@ -367,7 +336,7 @@ namespace Android.Widget
         public ArrayAdapter(Context context, int resource, int textViewResourceId, IList objects)
         {
             this.context = context;
-            this.resource = dropDownResource = resource;
+            this.resource = resource;
             textViewId = textViewResourceId;
             Items = objects;
         }
@@ -375,19 +344,8 @@ namespace Android.Widget
         public override int Count => Items.Count;
         public override Java.Lang.Object GetItem(int position) => Java.Lang.Object.From(Items[position]);
         public override long GetItemId(int position) => position;
-        public void SetDropDownViewResource(int resource) => dropDownResource = resource;
+        public void SetDropDownViewResource(int resource) { }
         public override View GetView(int position, View convertView, ViewGroup parent) => Row(resource, position, convertView);
-        public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Row(dropDownResource, position, convertView);
-
-        public void Add(Java.Lang.Object item) => Change(() => Items.Add(Java.Lang.Object.Unwrap(item)));
-        public void Clear() => Change(Items.Clear);
-        public void Remove(Java.Lang.Object item) => Change(() => Items.Remove(Java.Lang.Object.Unwrap(item)));
-
-        internal void Change(Action a)
-        {
-            a();
-            NotifyDataSetChanged();
-        }
 
         View Row(int res, int position, View convertView)
         {
@@ -396,29 +354,6 @@ namespace Android.Widget
             text.Text = Items[position]?.ToString();
             return row;
         }
-    }
-
-    public class ArrayAdapter<T> : ArrayAdapter
-    {
-        public ArrayAdapter(Context context, int resource) : base(context, resource, new List<T>())
-        {
-        }
-
-        public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource, (IList)objects)
-        {
-        }
-
-        public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, objects)
-        {
-        }
-
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, textViewResourceId, (IList)objects)
-        {
-        }
-
-        public new T GetItem(int position) => (T)Items[position];
-        public void Add(T item) => Change(() => Items.Add(item));
-        public void Remove(T item) => Change(() => Items.Remove(item));
     }
 
     public abstract class AdapterView : ViewGroup
@@ -536,13 +471,6 @@ namespace Android.Widget
         }
     }
 
-    public class GridView : AbsListView
-    {
-        public GridView(Context context, IAttributeSet attrs = null) : base(context, attrs)
-        {
-        }
-    }
-
     // Shows the selected item's row; selecting (first layout included) raises ItemSelected.
     public class Spinner : AdapterView<ISpinnerAdapter>
     {
@@ -607,7 +535,6 @@ namespace Android.Widget
         string text;
 
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast { text = text };
-        public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration) => new Toast { text = text?.ToString() };
         public void Show()
         {
             lock (Phone.Log)

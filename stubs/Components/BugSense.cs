@@ -1,7 +1,6 @@
 // Stand-in for the BugSense crash-report service (gone; nothing to send to): reports go to the phone's log.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
 using Android.Content;
 using Android.Host;
@@ -19,8 +18,7 @@ namespace BugSense
 
         public Task SendExceptionAsync(Exception exception, Core.Model.LimitedCrashExtraDataList extras)
         {
-            Phone.Log.Add("BugSense: " + exception.GetType().Name + ": " + exception.Message
-                + (extras == null ? "" : " " + string.Join(", ", extras.Select(e => e.Key + "=" + e.Value))));
+            Phone.Log.Add("BugSense: " + exception.GetType().Name + ": " + exception.Message);
             return Task.CompletedTask;
         }
     }

@@ -1,7 +1,6 @@
 // Stand-in for IsolatedStorageSettings (Windows Phone's key/value store, not on this platform): kept in
 // settings.json of the phone's data folder, read again whenever the phone's data folder changes.
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Android.Host;
 using Newtonsoft.Json;
@@ -43,10 +42,6 @@ namespace System.IO.IsolatedStorage
 
         // Throws ArgumentException for a key that exists.
         public void Add(string key, object value) => Values.Add(key, value);
-
-        public bool Contains(string key) => Values.ContainsKey(key);
-
-        public bool Remove(string key) => Values.Remove(key);
 
         public void Save()
         {

@@ -9,7 +9,6 @@ using Android.App;
 using Android.Content;
 using Android.Locations;
 using Android.Support.V4.View;
-using Android.Support.V4.Widget;
 using Android.Views;
 using Android.Widget;
 
@@ -168,7 +167,7 @@ namespace Android.Host
             stack.Remove(a);
             if (a.RequestCode >= 0 && a.Caller != null && stack.Contains(a.Caller))
             {
-                Guard(() => a.Caller.OnActivityResult(a.RequestCode, a.ResultCode, a.ResultData));
+                Guard(() => a.Caller.OnActivityResult(a.RequestCode, Result.Canceled, null));
             }
             if (wasTop && Current != null)
             {
@@ -347,21 +346,16 @@ namespace Android.Host
             });
         }
 
-        // Back: closes an open dialog or drawer, else the activity's OnBackPressed (by default it finishes).
+        // Back: closes an open dialog, else the activity's OnBackPressed (by default it finishes).
         public static void Back() => Do(() =>
         {
             var d = TopDialog;
-            var drawer = Current?.Content.Find(v => v is DrawerLayout l && l.OpenDrawerView != null) as DrawerLayout;
             if (d != null)
             {
                 if (d.Cancelable)
                 {
                     d.Cancel();
                 }
-            }
-            else if (drawer != null)
-            {
-                drawer.CloseDrawers();
             }
             else
             {
@@ -559,10 +553,6 @@ namespace Android.Host
             if (v is ViewPager vp && vp.Adapter != null)
             {
                 s += $" page={vp.CurrentItem}/{vp.Adapter.Count}";
-            }
-            if (v is DrawerLayout dl && dl.OpenDrawerView != null)
-            {
-                s += " (drawer open)";
             }
             s += v.ScrollY != 0 ? $" scrollY={v.ScrollY}" : "";
             s += v.Visibility != ViewStates.Visible ? $" ({v.Visibility.ToString().ToLowerInvariant()})" : "";

@@ -50,10 +50,6 @@ namespace Android.Host
         {
             attrs = e.Attributes().Where(a => !a.IsNamespaceDeclaration).ToList();
         }
-
-        public int AttributeCount => attrs.Count;
-        public string GetAttributeName(int index) => attrs[index].Name.LocalName;
-        public string GetAttributeValue(int index) => attrs[index].Value;
         public string GetAttributeValue(string namespaceUri, string name) => attrs.FirstOrDefault(a => a.Name.LocalName == name && (namespaceUri == null || a.Name.NamespaceName == namespaceUri))?.Value;
     }
 
@@ -70,13 +66,6 @@ namespace Android.Host
             var name = Res.Name("Layout", layoutId);
             using var stream = Res.App?.GetManifestResourceStream($"layout/{name}.axml") ?? throw new InvalidOperationException($"Resources$NotFoundException: layout {name} is not in the app");
             return Build(context, XDocument.Load(stream).Root);
-        }
-
-        internal static IEnumerable<(int, string)> MenuItems(int menuId)
-        {
-            using var stream = Res.App?.GetManifestResourceStream($"menu/{Res.Name("Menu", menuId)}.xml");
-            return stream == null ? Enumerable.Empty<(int, string)>() : XDocument.Load(stream).Descendants("item")
-                .Select(e => (Res.Id("Id", Ref(e.Attribute(XName.Get("id", AndroidNs))?.Value)), e.Attribute(XName.Get("title", AndroidNs))?.Value)).ToList();
         }
 
         static View Build(Context context, XElement e)

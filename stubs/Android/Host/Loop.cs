@@ -40,18 +40,6 @@ namespace Android.Host
             }
         }
 
-        // Runs what is queued now (FragmentManager.ExecutePendingTransactions).
-        internal static bool RunPending()
-        {
-            bool any = false;
-            while (OnUiThread && Next() is Action a)
-            {
-                Guard(a);
-                any = true;
-            }
-            return any;
-        }
-
         static Action Next()
         {
             lock (queue)
