@@ -130,6 +130,7 @@ namespace SolneNia.Droid.Tests
             App.StartAsAsha();
             Phone.Item("left_drawer", Deals);
             App.Screen<AvailableDealsActivity>();
+            Assert.Equal(2, ((ListView)Phone.Find("listViewDeals")).Count);
             Phone.Item("listViewDeals", 0);
             Assert.Equal("Points Required : 500", App.Text("deals_item_PointsRequired"));
             Phone.Click("deals_item_ButtonConfirmDeal");
@@ -202,7 +203,7 @@ namespace SolneNia.Droid.Tests
             Phone.Click("EmailSharingLayout");
             var list = (ListView)Phone.Find("ListViewEmailContacts");
 
-            Phone.Type("txtSearchContacts", "HA");
+            Phone.Type("txtSearchContacts", "P");
             Assert.Equal(2, list.Count);
             Assert.Contains("[0] [x]  | Neha Gupta", Phone.Screen());
             Phone.Item("ListViewEmailContacts", 0, "checkContactSelect");
