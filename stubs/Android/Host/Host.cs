@@ -423,7 +423,7 @@ namespace Android.Host
         // no longer on top (the splash on its way to the next screen).
         public static string Screen(bool passed = false)
         {
-            OnLoop(() => 0);
+            OnLoop(() => { });
             var sb = new StringBuilder();
             var a = Current;
             foreach (var p in passed ? started.Where(x => x != a).ToList() : new List<Activity>())

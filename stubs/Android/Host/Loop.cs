@@ -73,8 +73,8 @@ namespace Android.Host
             }
         }
 
-        // Runs f with this thread as the UI thread, then pumps until the app is idle.
-        static T OnLoop<T>(Func<T> f)
+        // Runs a with this thread as the UI thread, then pumps until the app is idle.
+        static void OnLoop(Action a)
         {
             var old = SynchronizationContext.Current;
             var oldUi = uiThread;
@@ -82,9 +82,8 @@ namespace Android.Host
             SynchronizationContext.SetSynchronizationContext(context);
             try
             {
-                var r = f();
+                a();
                 RunUntilIdle();
-                return r;
             }
             finally
             {
@@ -93,11 +92,7 @@ namespace Android.Host
             }
         }
 
-        static void Do(Action a) => OnLoop(() =>
-        {
-            Post(a);
-            return 0;
-        });
+        static void Do(Action a) => OnLoop(() => Post(a));
 
         static int BusyWorkers()
         {
