@@ -173,11 +173,8 @@ namespace SolneNia.Droid
 					singleQuestionUserImage.SetUrlDrawable(questionAnsweredByUserId.ImageUri);
 				}
 
-				singleQuestionUserImage.Click += (s, e) =>
-				{
-					CustomDeclaration.SelectedUser = questionAnsweredByUserId;
-					StartActivity(typeof(ProfileActivity));
-				};
+				singleQuestionUserImage.Click -= singleQuestionUserImage_Click;
+				singleQuestionUserImage.Click += singleQuestionUserImage_Click;
 
 				TextView uname = FindViewById<TextView>(Resource.Id.textView1); ;
 				TextView time = FindViewById<TextView>(Resource.Id.textView2);
@@ -191,6 +188,12 @@ namespace SolneNia.Droid
 				savebtn.Click -= button_Click;
 				savebtn.Click += button_Click;
 			}
+		}
+
+		private void singleQuestionUserImage_Click(object sender, EventArgs e)
+		{
+			CustomDeclaration.SelectedUser = CustomDeclaration.SelectedAnswer.By;
+			StartActivity(typeof(ProfileActivity));
 		}
 
 		private async void button_Click(object sender, EventArgs e)
@@ -215,10 +218,16 @@ namespace SolneNia.Droid
 					itemToUpdate.By = null;
 					itemToUpdate.ForQuestion = null;
 					SetProgressBarIndeterminateVisibility(true);
-					await answerTable.UpdateAsync(itemToUpdate);
-					//The thread's row is this same item: give it back its question and answerer
-					itemToUpdate.By = by;
-					itemToUpdate.ForQuestion = forQuestion;
+					try
+					{
+						await answerTable.UpdateAsync(itemToUpdate);
+					}
+					finally
+					{
+						//The thread's row is this same item: give it back its question and answerer, saved or not
+						itemToUpdate.By = by;
+						itemToUpdate.ForQuestion = forQuestion;
+					}
 					SetProgressBarIndeterminateVisibility(false);
 					savebtn.SetImageResource(Resource.Drawable.saveBtn);
 					_springSaving.SetSpringConfig(SpringConfig.FromOrigamiTensionAndFriction(5, 5));

@@ -101,11 +101,13 @@ namespace Microsoft.WindowsAzure.MobileServices
     }
 
     // The backend: tables named by the app's classes, rows as JSON objects with an "id", the server scripts'
-    // rules (points, counts, registration code) and the custom APIs Cities, QuestionApi, Chat and Deal.
+    // rules (points, counts, registration and referral codes) and the custom APIs Cities, QuestionApi, Chat and Deal.
     public static class Backend
     {
         // Points as the app's CustomDeclaration names them: QUESTION_ASKED, ANSWERED_QUERY, ANSWER_RATED.
         const int QuestionAsked = 3, AnsweredQuery = 5, AnswerRated = 2;
+        // The "extra 50 reward points" the invite messages promise for a friend's referral code.
+        const int Referral = 50;
         static readonly object gate = new object();
         static Dictionary<string, List<JObject>> tables = new Dictionary<string, List<JObject>>();
 
@@ -224,7 +226,11 @@ namespace Microsoft.WindowsAzure.MobileServices
                     }
                 }
                 else if (type.Name == "UserItem")
+                {
+                    if (Table("UserItem").Any(u => u != row && !Same(row["ReferalCode"], "") && Same(u["RegistrationCode"], (string)row["ReferalCode"])))
+                        Count(row, "Points", Referral);
                     row["RegistrationCode"] = NewId().Substring(0, 6).ToUpper();
+                }
             }
             else
             {
@@ -238,10 +244,11 @@ namespace Microsoft.WindowsAzure.MobileServices
             return item;
         }
 
+        static bool Same(JToken a, string b) => string.Equals(((string)a ?? "").Trim(), (b ?? "").Trim(), StringComparison.OrdinalIgnoreCase);
+
         internal static JToken Api(string call, IDictionary<string, string> args)
         {
             string Arg(string key) => args.TryGetValue(key, out var v) ? v : null;
-            bool Same(JToken a, string b) => string.Equals(((string)a ?? "").Trim(), (b ?? "").Trim(), StringComparison.OrdinalIgnoreCase);
             switch (call)
             {
                 case "Cities GET":
@@ -276,7 +283,7 @@ namespace Microsoft.WindowsAzure.MobileServices
         }
 
         // Cashes a coupon: "T/<coupon code>", else "F/" and D (deleted), I (inactive), E (expired), U (none left),
-        // IP (too few points), VE (unknown user).
+        // IP (too few points left), VE (unknown user).
         static string Deal(JObject user, JObject coupon, string pointsToDeduct)
         {
             var now = DateTime.Now;
@@ -294,9 +301,9 @@ namespace Microsoft.WindowsAzure.MobileServices
             int points = (int?)coupon["PointsRequired"] ?? 0;
             if (points <= 0)
                 points = int.Parse(pointsToDeduct ?? "0");
-            if (((int?)user["Points"] ?? 0) < points)
+            // Points stay as earned; what is cashed is counted apart, and only the rest can be spent.
+            if (((int?)user["Points"] ?? 0) - ((int?)user["PointsCashed"] ?? 0) < points)
                 return "F/IP";
-            Count(user, "Points", -points);
             Count(user, "PointsCashed", points);
             Count(coupon, "NumberOfUsedCoupons", 1);
             var code = coupon["Code"] + "-" + (used + 1);

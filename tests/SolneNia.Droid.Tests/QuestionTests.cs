@@ -64,6 +64,7 @@ namespace SolneNia.Droid.Tests
             Assert.Same(pager, App.Screen<AllQuestionsActivity>());
             Phone.Menu("Refresh");
             Assert.Contains("page=0/1", Phone.Screen());
+            Assert.Equal(ViewStates.Gone, Phone.Find("ll_nothing_to_show").Visibility);
             Assert.Equal("Where is the best masala dosa in Mysore?", App.Text("questionCreatorPost"));
         }
 
@@ -126,6 +127,7 @@ namespace SolneNia.Droid.Tests
             Phone.Type("editText1", "Is the metro running late tonight?");
             Phone.Click("btnSendNewQuery");
             App.Screen<PointsUpdatedActivity>();
+            Assert.StartsWith("awesome! your query was posted just fine. There is/ are only 2 users in Bangalore", App.Text("WelcomeMessageLabel"));
             var question = Backend.Rows<QuestionItem>().Single(q => q.Content == "Is the metro running late tonight?");
             Assert.Equal("u-asha", question.ById);
             Assert.Equal("Bangalore", question.AtLocation);
@@ -166,6 +168,11 @@ namespace SolneNia.Droid.Tests
             Phone.Item("listViewAnswers", 0, "rateToolBar");
             App.Screen<AnswerReviewActivity>();
             Assert.Equal("Try the darshini on 80 Feet Road, opens at 7 am.", App.Text("titleTextview"));
+            Phone.Menu("Refresh");
+            Phone.Click("singleQuestionUserImage");
+            Assert.Equal("Ravi Kumar", App.Text("textView1"));
+            Assert.Single(Phone.Stack.OfType<ProfileActivity>());
+            Phone.Back();
             Phone.Back();
 
             Phone.Item("listViewAnswers", 1, "discussMoreButton");
@@ -174,6 +181,10 @@ namespace SolneNia.Droid.Tests
             Phone.Back();
 
             Phone.Menu("Refresh");
+            Phone.Click("imageViewProfilePicture");
+            Assert.Equal("Asha Rao", App.Text("textView1"));
+            Assert.Single(Phone.Stack.OfType<ProfileActivity>());
+            Phone.Back();
             Phone.Click("buttonReplytoQuery");
             App.Screen<NewAnswerActivity>();
             Assert.Single(Phone.Stack.OfType<NewAnswerActivity>());
@@ -201,6 +212,13 @@ namespace SolneNia.Droid.Tests
         public void AskerReviewsAnAnswerAndTheAnswererEarnsTwoPoints()
         {
             OpenAshasThread();
+            Phone.Item("listViewAnswers", 1, "rateToolBar");
+            Phone.Network(false);
+            Phone.Click("answerRelevantButton");
+            Assert.Equal("Oops! Seems like you lost your internet connection. Please try again.", Phone.Dialog.Message);
+            Phone.DialogButton("okay");
+            Phone.Network(true);
+            Phone.Back();
             Phone.Item("listViewAnswers", 1, "rateToolBar");
             Assert.Equal("Meera Joshi", App.Text("textView1"));
             Phone.Rate("ratingBar1", 4);

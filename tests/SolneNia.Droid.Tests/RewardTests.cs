@@ -125,9 +125,9 @@ namespace SolneNia.Droid.Tests
         }
 
         [Fact]
-        public void DealCashedShowsTheCouponCodeAndDeductsItsPointsUnlessTooFew()
+        public void DealCashedShowsTheCouponCodeAndCountsItsPointsAsSpentUnlessTooFew()
         {
-            App.StartAsAsha();
+            App.Start("359881030000102", "u-ravi");
             Phone.Item("left_drawer", Deals);
             App.Screen<AvailableDealsActivity>();
             Assert.Equal(2, ((ListView)Phone.Find("listViewDeals")).Count);
@@ -135,7 +135,7 @@ namespace SolneNia.Droid.Tests
             Assert.Equal("Points Required : 500", App.Text("deals_item_PointsRequired"));
             Phone.Click("deals_item_ButtonConfirmDeal");
             Assert.Equal("You do not have sufficient points to cash this coupon.", Phone.Dialog.Message);
-            Assert.Equal(62, Stored("u-asha").Points);
+            Assert.Null(Stored("u-ravi").PointsCashed);
             Phone.DialogButton("OK");
             Phone.Back();
 
@@ -146,7 +146,11 @@ namespace SolneNia.Droid.Tests
             Assert.Equal("TWC20-4", App.Text("dealCouponCode"));
             Assert.Equal(ViewStates.Visible, Phone.Find("dealCouponCode").Visibility);
             Assert.Equal(ViewStates.Gone, Phone.Find("deals_item_ButtonConfirmDeal").Visibility);
-            Assert.Equal((32, 30), (Stored("u-asha").Points, Stored("u-asha").PointsCashed));
+
+            // Points stay as earned; the profile's tickets are what is left to spend.
+            App.Restart(Phone.Settings);
+            Phone.Item("left_drawer", Profile);
+            Assert.Equal(("120", "90"), (App.Text("leftValue"), App.Text("ticketCount")));
         }
 
         [Fact]

@@ -137,8 +137,8 @@ namespace SolneNia.Droid.Tests
             Assert.Single(Phone.Stack);
         }
 
-        // J2 without Facebook, then J3: an empty registration; the new user is stored with the phone's id, the splash's
-        // keys are stored, the landing page opens.
+        // J2 without Facebook, then J3: an empty registration; the new user is stored with the phone's id and the
+        // referral code's 50 points, the splash's keys are stored, the landing page opens.
         [Fact]
         public void Registration_NewUser_StoresUserAndOpensLanding()
         {
@@ -150,11 +150,12 @@ namespace SolneNia.Droid.Tests
             Phone.Type("editTextUserName", "Kiran Shah");
             Phone.Type("editTextAge", "31");
             Phone.Type("editTextBaseLocation", "Mysore");
+            Phone.Type("registrationCode", "ASHA62");
             Phone.Click("buttonSubmit");
 
             App.Screen<LandingPageActivity>();
             var user = Backend.Rows<UserItem>().Single(u => u.UserName == "Kiran Shah");
-            Assert.Equal((App.NewPhone, 31, "Mysore", "Male"), (user.DeviceUniqueId, user.Age, user.BaseLocation, user.Gender));
+            Assert.Equal((App.NewPhone, 31, "Mysore", "Male", 50), (user.DeviceUniqueId, user.Age, user.BaseLocation, user.Gender, user.Points));
             var stored = Stored(settings);
             Assert.Equal((user.id, "Mysore", App.NewPhone, ""), (stored["UserID"], stored["BaseLocation"], stored["DeviceKey"], stored["FbToken"]));
         }
@@ -179,11 +180,18 @@ namespace SolneNia.Droid.Tests
             Assert.Equal(3, Backend.Rows<UserItem>().Count());
         }
 
-        // J3 profile edit: from her profile Asha edits her details; her row is updated, none is added.
+        // J3 profile edit: from her profile Asha edits her details; her row is updated, none is added, and the
+        // points she cashed since signing in stay counted.
         [Fact]
         public void Profile_Edit_UpdatesTheUser()
         {
             var settings = App.Start(App.AshasPhone, "u-asha");
+            Phone.Item("left_drawer", 5);
+            Phone.Item("listViewDeals", 1);
+            Phone.Click("deals_item_ButtonConfirmDeal");
+            Phone.DialogButton("OK");
+            Phone.Back();
+            Phone.Back();
             Phone.Item("left_drawer", 7);
             Phone.Click("profileEditButton");
             App.Screen<RegistrationActivity>();
@@ -196,7 +204,7 @@ namespace SolneNia.Droid.Tests
 
             App.Screen<LandingPageActivity>();
             var asha = Backend.Rows<UserItem>().Single(u => u.id == "u-asha");
-            Assert.Equal(("Asha R. Rao", 29, "Mysore", "Female", 62), (asha.UserName, asha.Age, asha.BaseLocation, asha.Gender, asha.Points));
+            Assert.Equal(("Asha R. Rao", 29, "Mysore", "Female", 62, 30), (asha.UserName, asha.Age, asha.BaseLocation, asha.Gender, asha.Points, asha.PointsCashed));
             Assert.Equal(3, Backend.Rows<UserItem>().Count());
             Assert.Equal("Mysore", Stored(settings)["BaseLocation"]);
         }

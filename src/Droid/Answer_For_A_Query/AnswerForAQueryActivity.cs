@@ -204,7 +204,8 @@ namespace SolneNia.Droid
                     if (!string.IsNullOrEmpty(CustomDeclaration.SelectedQuery.By.ImageUri))
                     imageViewProfilePicture.SetUrlDrawable(CustomDeclaration.SelectedQuery.By.ImageUri);
 
-                    imageViewProfilePicture.Click += delegate { CustomDeclaration.SelectedUser = CustomDeclaration.SelectedQuery.By; StartActivity(typeof(ProfileActivity)); };
+                    imageViewProfilePicture.Click -= imageViewProfilePicture_Click;
+                    imageViewProfilePicture.Click += imageViewProfilePicture_Click;
 
                     var buttonReplytoQuery = FindViewById<ImageButton>(Resource.Id.buttonReplytoQuery);
                     buttonReplytoQuery.Click -= button_Click;
@@ -283,6 +284,12 @@ namespace SolneNia.Droid
                 await CustomDeclaration.ReportBug(exc, CrashExtraDataList);
                 return;
             }
+        }
+
+        void imageViewProfilePicture_Click(object sender, EventArgs e)
+        {
+            CustomDeclaration.SelectedUser = CustomDeclaration.SelectedQuery.By;
+            StartActivity(typeof(ProfileActivity));
         }
 
         void button_Click (object sender, EventArgs e)

@@ -137,23 +137,32 @@ namespace SolneNia.Droid.Activities
                 list = list.OrderByDescending(x => x.CreatedAt).ToList();
                 SetProgressBarIndeterminateVisibility(false);
 
+                LinearLayout ll_NothingToShow = FindViewById<LinearLayout>(Resource.Id.ll_nothing_to_show);
                 if (list.Count > 0)
+                {
                     SetProgressBarIndeterminateVisibility(false);
+                    ll_NothingToShow.Visibility = ViewStates.Gone;
+                }
                 else
                 {
-                    LinearLayout ll_NothingToShow = FindViewById<LinearLayout>(Resource.Id.ll_nothing_to_show);
                     ll_NothingToShow.Visibility = ViewStates.Visible;
 
                     ImageButton ib_refresh = FindViewById<ImageButton>(Resource.Id.ib_refresh_empty);
                     ib_refresh.Focusable = false;
                     ib_refresh.FocusableInTouchMode = false;
-                    ib_refresh.Click += (sender, args) => this.StartActivity(typeof(NewQueryActivity));
+                    ib_refresh.Click -= ib_refresh_Click;
+                    ib_refresh.Click += ib_refresh_Click;
                 }
             }
             catch (Exception ex)
             {
                 await CustomDeclaration.ReportBug(ex);
             }
+        }
+
+        void ib_refresh_Click(object sender, EventArgs args)
+        {
+            this.StartActivity(typeof(NewQueryActivity));
         }
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -47,6 +50,11 @@ namespace SolneNia.Droid
                     item.Date = DateTime.Now;
                     await this.questionTable.InsertAsync(item);
                     CustomDeclaration.QuestionNeedsReload = true;
+                    //What the points screen tells: the place asked in and how many users it has
+                    CustomDeclaration.CurrentLocation = item.AtLocation;
+                    var listofCities = await CustomDeclaration.MobileService.InvokeApiAsync<List<CityUsers>>("Cities", HttpMethod.Get, new Dictionary<string, string>() { { "location", "location" } });
+                    var cityUser = listofCities.Where(x => x.City.ToLower() == item.AtLocation.ToLower()).FirstOrDefault();
+                    CustomDeclaration.NumberOfUsersInLastQueryLocation = cityUser != null ? cityUser.NoOfUsers : 1;
                     activity = (MainActivity)this.Activity;
                     CustomDeclaration.RelatedUserForPoints = null;
                     CustomDeclaration.PointsUpdatedOfUser = CustomDeclaration.LoggendInUser;

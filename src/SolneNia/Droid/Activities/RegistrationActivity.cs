@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -94,6 +95,12 @@ namespace SolneNia.Droid
             {
                 button.Enabled = false;
                 UserItem user = CustomDeclaration.LoggendInUser ?? new UserItem();
+                if (!string.IsNullOrEmpty(user.id))
+                {
+                    //Start from the user as the server holds it now, so points, counts and cashed points stay as counted there
+                    string userId = user.id;
+                    user = (await userTable.Where(x => x.id == userId).ToListAsync()).FirstOrDefault() ?? user;
+                }
                 user.UserName = editTextUserName.Text.Trim();
                 user.Gender = radioFemale.Checked ? "Female" : "Male";
                 user.Age = age;
