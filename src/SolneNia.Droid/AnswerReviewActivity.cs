@@ -53,16 +53,21 @@ namespace SolneNia.Droid
 				if (string.IsNullOrEmpty(answerID) == false)
 				{
 					CustomDeclaration.IDFromNotification = string.Empty;
+					CustomDeclaration.SelectedAnswer = null;
 					SetProgressBarIndeterminateVisibility(true);
 					var answers = await (from x in answerTable where x.id == answerID select x).ToListAsync();
 					SetProgressBarIndeterminateVisibility(false);
 					CustomDeclaration.SelectedAnswer = answers.FirstOrDefault();
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				SetProgressBarIndeterminateVisibility(false);
 				if (CustomDeclaration.SelectedAnswer == null)
+				{
+					await CustomDeclaration.ReportBug(ex);
 					return;
+				}
 			}
 
 			try
@@ -211,6 +216,8 @@ namespace SolneNia.Droid
 
 					CustomDeclaration.RelatedUserForPoints = CustomDeclaration.SelectedAnswer.By;
 					AnswerItem itemToUpdate = CustomDeclaration.SelectedAnswer;
+					var rating = itemToUpdate.Rating;
+					var comment = itemToUpdate.Comment;
 					itemToUpdate.Rating = answerRating.Rating;
 					itemToUpdate.Comment = answerComments.Text.Trim();
 					var by = itemToUpdate.By;
@@ -221,6 +228,13 @@ namespace SolneNia.Droid
 					try
 					{
 						await answerTable.UpdateAsync(itemToUpdate);
+					}
+					catch (Exception)
+					{
+						//Not saved: the thread's row keeps the answer unreviewed
+						itemToUpdate.Rating = rating;
+						itemToUpdate.Comment = comment;
+						throw;
 					}
 					finally
 					{
@@ -239,6 +253,10 @@ namespace SolneNia.Droid
 				}
 				catch (WebException)
 				{
+					SetProgressBarIndeterminateVisibility(false);
+					savebtn.SetImageResource(Resource.Drawable.saveBtn);
+					_springSaving.SetCurrentValue(1);
+					savebtn.Enabled = true;
 					var builder = new AlertDialog.Builder(this);
 					builder.SetMessage("Oops! Seems like you lost your internet connection. Please try again.");
 					builder.SetPositiveButton("okay", (s, ef) => { });
@@ -246,6 +264,10 @@ namespace SolneNia.Droid
 				}
 				catch (Exception ex)
 				{
+					SetProgressBarIndeterminateVisibility(false);
+					savebtn.SetImageResource(Resource.Drawable.saveBtn);
+					_springSaving.SetCurrentValue(1);
+					savebtn.Enabled = true;
 					this.CreateAndShowDialog(ex, "error");
 					await CustomDeclaration.ReportBug(ex);
 				}
@@ -263,6 +285,12 @@ namespace SolneNia.Droid
 			builder.SetMessage(message);
 			builder.SetTitle(title);
 			builder.Create().Show();
+		}
+
+		protected override void OnRestart()
+		{
+			base.OnRestart();
+			CustomDeclaration.IsReviewScreenOpen = true;
 		}
 
 		protected override void OnStop()

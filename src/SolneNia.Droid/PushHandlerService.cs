@@ -64,8 +64,9 @@ namespace SolneNia.Droid
             {
                 hub.Register(registrationId, tags.ToArray());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                CustomDeclaration.ReportBug(ex);
             }
         }
 
@@ -142,7 +143,8 @@ namespace SolneNia.Droid
             string message = extras.GetString("message");
             if (!string.IsNullOrEmpty(message))
             {
-                Toast.MakeText(context, message, ToastLength.Long).Show();
+                //This runs on the service's worker thread: a toast is made on the UI thread
+                Application.SynchronizationContext.Post(_ => Toast.MakeText(context, message, ToastLength.Long).Show(), null);
             }
             var open = new Intent(context, screen);
             open.AddFlags(ActivityFlags.NewTask);

@@ -84,6 +84,7 @@ namespace Android.App
     public class Application : Context
     {
         public static Application Instance { get; } = new Application();
+        public static System.Threading.SynchronizationContext SynchronizationContext => Phone.MainContext;
     }
 
     public class Service : Context

@@ -249,6 +249,8 @@ namespace Android.Locations
                 Phone.Post(() => listener.OnLocationChanged(fix));
             }
         }
+
+        public void RemoveUpdates(ILocationListener listener) => Phone.LocationListeners.Remove(listener);
     }
 }
 

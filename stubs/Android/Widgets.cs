@@ -385,6 +385,7 @@ namespace Android.Widget
                 old.Changed -= Refresh;
             }
             RawAdapter = adapter;
+            Rows.Clear(); // a new adapter gets no rows of the old one to reuse
             if (adapter is BaseAdapter b)
             {
                 b.Changed += Refresh;
@@ -392,7 +393,8 @@ namespace Android.Widget
             Refresh();
         }
 
-        // Like a phone, the rows are asked for at the next layout pass on the UI loop.
+        // Like a phone, the rows are asked for at the next layout pass on the UI loop; a row shown before comes back
+        // for the same position as the adapter's convertView, unless a view in it has transient state.
         void Refresh()
         {
             if (layoutPending)
@@ -403,20 +405,21 @@ namespace Android.Widget
             Phone.Post(() =>
             {
                 layoutPending = false;
+                var old = Rows.Select(r => r.Find(v => v.HasTransientState) == null ? r : null).ToList();
                 RemoveAllViews();
                 Rows.Clear();
                 if (RawAdapter != null)
                 {
-                    LayoutRows();
+                    LayoutRows(old);
                 }
             });
         }
 
-        internal virtual void LayoutRows()
+        internal virtual void LayoutRows(List<View> old)
         {
             for (int i = 0; i < RawAdapter.Count; i++)
             {
-                var row = RawAdapter.GetView(i, null, this);
+                var row = RawAdapter.GetView(i, old.ElementAtOrDefault(i), this);
                 Rows.Add(row);
                 AddView(row);
             }
@@ -487,11 +490,11 @@ namespace Android.Widget
             SelectedItemPosition = position;
             RemoveAllViews();
             Rows.Clear();
-            LayoutRows();
+            LayoutRows(null);
             RaiseSelected(position);
         }
 
-        internal override void LayoutRows()
+        internal override void LayoutRows(List<View> old)
         {
             if (Count == 0)
             {
@@ -534,7 +537,9 @@ namespace Android.Widget
     {
         string text;
 
-        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast { text = text };
+        // A toast needs a looper: made on a thread other than the UI thread it throws, as on a phone.
+        public static Toast MakeText(Context context, string text, ToastLength duration) => Phone.OnUiThread ? new Toast { text = text }
+            : throw new Java.Lang.Exception("Can't create handler inside thread that has not called Looper.prepare()");
         public void Show()
         {
             lock (Phone.Log)

@@ -1,6 +1,6 @@
 // Stand-in for Google Cloud Messaging's client and the Azure notification hub (no push service here):
 // registrations are recorded in the phone's log, and the phone's push command hands a message to the app's
-// GcmServiceBase subclass as an Intent whose extras hold the message's strings.
+// GcmServiceBase subclass, on a worker thread, as an Intent whose extras hold the message's strings.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,7 +37,18 @@ namespace Gcm.Client
                 var intent = new Intent();
                 foreach (var pair in message)
                     intent.PutExtra(pair.Key, pair.Value);
-                Components.UiLoop.Later(() => service.Message(service, intent), loop);
+                // As an IntentService, the service handles the message on a worker thread of its own.
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    try
+                    {
+                        service.Message(service, intent);
+                    }
+                    catch (Exception e)
+                    {
+                        Phone.Report(e);
+                    }
+                });
             };
             Components.UiLoop.Later(() => service.Registered(service, registrationId), loop);
         }

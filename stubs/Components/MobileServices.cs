@@ -282,8 +282,8 @@ namespace Microsoft.WindowsAzure.MobileServices
             throw new InvalidOperationException("The request could not be completed.  (Not Found)");
         }
 
-        // Cashes a coupon: "T/<coupon code>", else "F/" and D (deleted), I (inactive), E (expired), U (none left),
-        // IP (too few points left), VE (unknown user).
+        // Cashes a coupon for the points the app sends: "T/<coupon code>", else "F/" and D (deleted), I (inactive),
+        // E (expired), U (none left), IP (too few points left), VE (unknown user).
         static string Deal(JObject user, JObject coupon, string pointsToDeduct)
         {
             var now = DateTime.Now;
@@ -298,9 +298,7 @@ namespace Microsoft.WindowsAzure.MobileServices
                 return "F/U";
             if (user == null)
                 return "F/VE";
-            int points = (int?)coupon["PointsRequired"] ?? 0;
-            if (points <= 0)
-                points = int.Parse(pointsToDeduct ?? "0");
+            int points = int.Parse(pointsToDeduct ?? "0");
             // Points stay as earned; what is cashed is counted apart, and only the rest can be spent.
             if (((int?)user["Points"] ?? 0) - ((int?)user["PointsCashed"] ?? 0) < points)
                 return "F/IP";

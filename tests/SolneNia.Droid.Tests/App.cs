@@ -8,6 +8,7 @@ using Android.Host;
 using Geocoder;
 using Microsoft.WindowsAzure.MobileServices;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using SolneNia.Droid.Activities;
 using SolneNia.Droid.Classes;
 using Xunit;
@@ -68,6 +69,18 @@ namespace SolneNia.Droid.Tests
 
         // Signed in as Asha, on her landing page.
         public static void StartAsAsha() => Start(AshasPhone, "u-asha");
+
+        // The backend holds the test data and one more row of the table, which the app cannot read (as a server
+        // answers after a change of its schema).
+        public static void LoadWithRow(string table, string row)
+        {
+            var data = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+            ((JArray)data[table]).Add(JObject.Parse(row));
+            var file = Path.Combine(Path.GetTempPath(), "solnenia-tests", Guid.NewGuid().ToString("N") + ".json");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, data.ToString());
+            Backend.Load(file);
+        }
 
         public static T Screen<T>() where T : class
         {

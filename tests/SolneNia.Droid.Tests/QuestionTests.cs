@@ -3,6 +3,7 @@ using Android.Host;
 using Android.Views;
 using Microsoft.WindowsAzure.MobileServices;
 using SolneNia.Droid.Activities;
+using SolneNia.Droid.Classes;
 using SolneNia.Droid.Classes.DataObject;
 using Xunit;
 
@@ -36,6 +37,18 @@ namespace SolneNia.Droid.Tests
             Phone.Click("callout");
             App.Screen<AnswerForAQueryActivity>();
             Assert.Equal("Where can I get good filter coffee near Koramangala?", App.Text("queryQuestion"));
+        }
+
+        [Fact]
+        public void NearbyOfflineAsksToCheckTheConnection()
+        {
+            App.StartAsAsha();
+            Phone.Network(false);
+
+            Phone.Item("left_drawer", Nearby);
+
+            Assert.False(App.Screen<AllQuestionsActivity>().ProgressBarShown);
+            Assert.Equal("Please check your internet connection", Phone.Dialog.Message);
         }
 
         [Fact]
@@ -92,6 +105,38 @@ namespace SolneNia.Droid.Tests
             Assert.False(question.IsAnswered);
         }
 
+        // Opened offline the screen leaves with a notice; no place chosen or a lost connection posts nothing, and
+        // the question can be sent again.
+        [Fact]
+        public void AskQuestionIsNotPostedWithoutConnectionOrPlace()
+        {
+            App.StartAsAsha();
+            Phone.Network(false);
+            Phone.Item("left_drawer", Ask);
+            App.Screen<LandingPageActivity>();
+            Assert.Equal(new[] { "Please check your internet connection" }, Phone.Toasts);
+
+            Phone.Network(true);
+            Phone.Item("left_drawer", Ask);
+            Phone.Back();
+            Phone.Type("edit_text_new_query", "Is there a night bus to the airport?");
+            Phone.Click("new_query_button");
+            Assert.Equal("please select a city or use current location to post the query?", Phone.Dialog.Title);
+            Phone.Back();
+
+            Phone.Check("radioSearchCity");
+            Phone.Network(false);
+            Phone.Click("new_query_button");
+            Assert.Equal("Please check your internet connection", Phone.Dialog.Message);
+            Phone.DialogButton("OK");
+            Assert.DoesNotContain(Backend.Rows<QuestionItem>(), q => q.Content == "Is there a night bus to the airport?");
+
+            Phone.Network(true);
+            Phone.Click("new_query_button");
+            App.Screen<PointsUpdatedActivity>();
+            Assert.Equal("Bangalore", Backend.Rows<QuestionItem>().Single(q => q.Content == "Is there a night bus to the airport?").AtLocation);
+        }
+
         [Fact]
         public void AskQuestionForACityFromTheList()
         {
@@ -125,6 +170,9 @@ namespace SolneNia.Droid.Tests
 
             Phone.Menu("Ask a question");
             Phone.Type("editText1", "Is the metro running late tonight?");
+            Phone.Network(false);
+            Phone.Click("btnSendNewQuery");
+            Phone.Network(true);
             Phone.Click("btnSendNewQuery");
             App.Screen<PointsUpdatedActivity>();
             Assert.StartsWith("awesome! your query was posted just fine. There is/ are only 2 users in Bangalore", App.Text("WelcomeMessageLabel"));
@@ -147,6 +195,18 @@ namespace SolneNia.Droid.Tests
         }
 
         [Fact]
+        public void MyQueriesOpensWhenNoUserWasLoaded()
+        {
+            App.StartAsAsha();
+            CustomDeclaration.LoggendInUser = null; // as the landing page leaves it when the stored user is not found
+
+            Phone.Item("left_drawer", MyQueriesRow);
+
+            App.Screen<MyQueries>();
+            Assert.Single(Rows());
+        }
+
+        [Fact]
         public void MyAnswersListsOwnAnswersAndOpensTheQuestion()
         {
             App.StartAsAsha();
@@ -157,6 +217,24 @@ namespace SolneNia.Droid.Tests
             Phone.Item("containerAnswer", 0);
             App.Screen<AnswerForAQueryActivity>();
             Assert.Equal("Any good weekend trekking groups in Bangalore?", App.Text("queryQuestion"));
+        }
+
+        // A lost connection while listing, or a question the app cannot read, is reported, not a crash.
+        [Fact]
+        public void MyAnswersFailuresDoNotCrash()
+        {
+            App.StartAsAsha();
+            Phone.Network(false);
+            Phone.Item("left_drawer", MyAnswersRow);
+            App.Screen<MyAnswersActivity>();
+            Phone.Network(true);
+            Phone.Menu("Refresh");
+            Assert.Single(Rows());
+
+            App.LoadWithRow("QuestionItem", "{ \"id\": \"q-new\", \"Content\": \"?\", \"NumberOfAnswers\": \"many\" }");
+            Phone.Item("containerAnswer", 0);
+
+            App.Screen<MyAnswersActivity>();
         }
 
         [Fact]
@@ -191,6 +269,45 @@ namespace SolneNia.Droid.Tests
             Assert.Equal("Where can I get good filter coffee near Koramangala?", App.Text("NewAnswerQuestionProperty"));
         }
 
+        // Ravi's late-night bus question has no answers; Asha's answer shows after a Refresh.
+        [Fact]
+        public void ThreadWithoutAnswersShowsTheFirstAfterRefresh()
+        {
+            App.StartAsAsha();
+            Phone.Item("left_drawer", Nearby);
+            Phone.Page("vp_pager", 2);
+            Phone.Click("callout");
+            Assert.Equal(ViewStates.Visible, Phone.Find("noQueries").Visibility);
+            Phone.Click("buttonReplytoQuery");
+            Phone.Type("NewAnswerContentProperty", "Route KIA-9 runs all night.");
+            Phone.Click("buttonSave");
+            Phone.Back();
+
+            Phone.Menu("Refresh");
+
+            App.Screen<AnswerForAQueryActivity>();
+            Assert.Equal(ViewStates.Gone, Phone.Find("noQueries").Visibility);
+            Assert.Equal(new[] { "[0] Route KIA-9 runs all night. | just now | Asha Rao" }, Rows());
+        }
+
+        // A row shown again for another answer after a Refresh opens and shows that answer's author.
+        [Fact]
+        public void ReusedAnswerRowBelongsToItsNewAnswer()
+        {
+            App.StartAsAsha();
+            Phone.Item("left_drawer", Nearby);
+            Phone.Click("callout");
+            var ravisAnswer = new AnswerItem { ById = "u-ravi", ForQuestionId = "q-2", Content = "Bangalore Trekkers, every Saturday.", Comment = "" };
+            Phone.Run(async () => await CustomDeclaration.MobileService.GetTable<AnswerItem>().InsertAsync(ravisAnswer));
+
+            Phone.Menu("Refresh");
+
+            Assert.StartsWith("[0] Bangalore Trekkers", Rows()[0]);
+            Assert.Throws<System.InvalidOperationException>(() => Phone.Item("listViewAnswers", 0, "discussMoreButton"));
+            Phone.Item("listViewAnswers", 0, "itemIcon");
+            Assert.Equal("Ravi Kumar", App.Text("textView1"));
+        }
+
         [Fact]
         public void AnswerIsStoredAndEarnsFivePoints()
         {
@@ -198,6 +315,11 @@ namespace SolneNia.Droid.Tests
             Phone.Item("left_drawer", Nearby);
             Phone.Click("saveBlipForLater");
             Phone.Type("NewAnswerContentProperty", "  Try the Nandi Hills group.  ");
+            Phone.Network(false);
+            Phone.Click("buttonSave");
+            Assert.Equal("error", Phone.Dialog.Title);
+            Phone.Back();
+            Phone.Network(true);
             Phone.Click("buttonSave");
 
             App.Screen<PointsUpdatedActivity>();
@@ -213,10 +335,13 @@ namespace SolneNia.Droid.Tests
         {
             OpenAshasThread();
             Phone.Item("listViewAnswers", 1, "rateToolBar");
+            Phone.Rate("ratingBar1", 3);
             Phone.Network(false);
             Phone.Click("answerRelevantButton");
             Assert.Equal("Oops! Seems like you lost your internet connection. Please try again.", Phone.Dialog.Message);
             Phone.DialogButton("okay");
+            Assert.True(Phone.Find("answerRelevantButton").Enabled);
+            Assert.False(Phone.Current.ProgressBarShown);
             Phone.Network(true);
             Phone.Back();
             Phone.Item("listViewAnswers", 1, "rateToolBar");

@@ -153,6 +153,36 @@ namespace SolneNia.Droid.Tests
             Assert.Equal(("120", "90"), (App.Text("leftValue"), App.Text("ticketCount")));
         }
 
+        // All coupons used up, then more given: each Refresh shows what the backend has now.
+        [Fact]
+        public void DealsListFollowsEachRefresh()
+        {
+            App.StartAsAsha();
+            Phone.Item("left_drawer", Deals);
+            var list = (ListView)Phone.Find("listViewDeals");
+            Assert.Equal(2, list.Count);
+
+            UseUpCoupons(true);
+            Phone.Menu("Refresh");
+            Assert.Equal(0, list.Count);
+            Assert.Equal(ViewStates.Visible, Phone.Find("TextViewNoDeals").Visibility);
+
+            UseUpCoupons(false);
+            Phone.Menu("Refresh");
+            Assert.Equal(2, list.Count);
+            Assert.Equal(ViewStates.Visible, list.Visibility);
+            Assert.Equal(ViewStates.Gone, Phone.Find("TextViewNoDeals").Visibility);
+        }
+
+        static void UseUpCoupons(bool usedUp)
+        {
+            foreach (var coupon in Backend.Rows<CouponHeaderItem>().Where(c => c.Id == "c-1" || c.Id == "c-2"))
+            {
+                coupon.NumberOfUsedCoupons = usedUp ? coupon.Quantity : 0;
+                Phone.Run(async () => await CustomDeclaration.MobileService.GetTable<CouponHeaderItem>().UpdateAsync(coupon));
+            }
+        }
+
         [Fact]
         public void SharingChoicesOpenWhatsAppTheSmsAppAndTheContacts()
         {
@@ -242,6 +272,19 @@ namespace SolneNia.Droid.Tests
             App.Screen<PrivateChat>();
             Assert.Equal("use this space to have a private discussion with Ravi Kumar", App.Text("txtUserNameHeader"));
             Assert.Equal(2, ((ListView)Phone.Find("listPrivateDiscussion")).Count);
+        }
+
+        // Offline, a push still opens its screen: the thread stops its progress, the chat stays open.
+        [Fact]
+        public void PushMessagesOfflineOpenTheirScreens()
+        {
+            App.StartAsAsha();
+            Phone.Network(false);
+
+            Phone.Push(new Dictionary<string, string> { ["NotificationType"] = "Answered", ["Id"] = "q-1" });
+            Assert.False(App.Screen<AnswerForAQueryActivity>().ProgressBarShown);
+            Phone.Push(new Dictionary<string, string> { ["NotificationType"] = "PersonalMessage", ["QuestionId"] = "q-1", ["AnswerId"] = "a-1", ["FromUserId"] = "u-ravi", ["ToUserId"] = "u-asha" });
+            App.Screen<PrivateChat>();
         }
 
         [Fact]

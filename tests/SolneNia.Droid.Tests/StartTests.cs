@@ -45,6 +45,19 @@ namespace SolneNia.Droid.Tests
             Assert.Equal(new[] { "android.settings.WIFI_SETTINGS" }, Phone.Intents);
         }
 
+        // A user row the app cannot read: the splash offers to retry instead of staying blank.
+        [Fact]
+        public void Splash_UnreadableUser_OffersRetry()
+        {
+            var settings = App.Start();
+            App.LoadWithRow("UserItem", "{ \"id\": \"u-new\", \"UserName\": \"Dev\", \"Age\": \"thirty\" }");
+
+            App.Restart(settings);
+
+            App.Screen<SplashActivity>();
+            Assert.Equal("Something went wrong while signing you in. Please try again", Phone.Dialog.Message);
+        }
+
         // The stored id wins: the splash does not look the phone up (this phone is Ravi's in the backend).
         [Fact]
         public void Splash_StoredId_SignsInTheStoredUserNotThePhonesOwner()
@@ -76,17 +89,21 @@ namespace SolneNia.Droid.Tests
             Assert.Equal(3, Backend.Rows<UserItem>().Count());
         }
 
-        // J2: signing in with Facebook opens the registration filled from the Facebook account.
-        [Fact]
-        public void SocialLogin_Facebook_PrefillsRegistration()
+        // J2: signing in with Facebook opens the registration filled from the Facebook account; an account that
+        // shares no gender leaves the registration's own choice.
+        [Theory]
+        [InlineData("female", true)]
+        [InlineData(null, false)]
+        public void SocialLogin_Facebook_PrefillsRegistration(string gender, bool female)
         {
             App.Start(facebookName: "Anita Desai");
+            Phone.Settings.Facebook.Gender = gender;
 
             Phone.Click("socialloginContainer");
 
             App.Screen<RegistrationActivity>();
             Assert.Equal("Anita Desai", App.Text("editTextUserName"));
-            Assert.True(((RadioButton)Phone.Find("radioButton2")).Checked);
+            Assert.Equal(female, ((RadioButton)Phone.Find("radioButton2")).Checked);
             Assert.Equal("https://graph.facebook.com/100000000000042/picture?type=large&redirect=true&width=400&height=400", ((ImageView)Phone.Find("imageProfilePic")).Image);
         }
 

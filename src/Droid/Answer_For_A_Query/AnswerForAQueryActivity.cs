@@ -83,7 +83,12 @@ namespace SolneNia.Droid
                 }
 
             }
-            catch (Exception ex) { return; }
+            catch (Exception ex)
+            {
+                SetProgressBarIndeterminateVisibility(false);
+                await CustomDeclaration.ReportBug(ex, CrashExtraDataList);
+                return;
+            }
             
 			//Display question header info
 
@@ -226,6 +231,8 @@ namespace SolneNia.Droid
                             SetProgressBarIndeterminateVisibility(false);
                         }
 
+                        FindViewById<TextView>(Resource.Id.noQueries).Visibility = ViewStates.Gone;
+                        listViewAnswers.Visibility = ViewStates.Visible;
                         adapter.Clear();
                         foreach (AnswerItem current in answers)
                         {

@@ -137,9 +137,13 @@ namespace SolneNia.Droid.Activities
                     .ToCollectionAsync();
 
 
+                TextView noDeals = FindViewById<TextView>(Resource.Id.TextViewNoDeals);
+                adapter.Clear();
+
                 if (deals.Count > 0)
                 {
-                    adapter.Clear();
+                    noDeals.Visibility = ViewStates.Gone;
+                    dealsListView.Visibility = ViewStates.Visible;
 
                     foreach (CouponHeaderItem item in deals.OrderByDescending(x=>x.CreatedAt))
                     {
@@ -148,8 +152,6 @@ namespace SolneNia.Droid.Activities
                 }
                 else
                 {
-                    TextView noDeals = FindViewById<TextView>(Resource.Id.TextViewNoDeals);
-
                     noDeals.Visibility = ViewStates.Visible;
 
                     dealsListView.Visibility = ViewStates.Gone;
@@ -168,6 +170,7 @@ namespace SolneNia.Droid.Activities
             }
             catch (Exception e)
             {
+                SetProgressBarIndeterminateVisibility(false);
                 this.CreateAndShowDialog(e, "Error");
                 await CustomDeclaration.ReportBug(e, logToFileSettings);
             }

@@ -75,23 +75,12 @@ namespace SolneNia.Droid.Helpers
 
                 var rateToolBar = row.FindViewById<ImageView>(Resource.Id.rateToolBar);
                 var discussMoreButton = row.FindViewById<ImageView>(Resource.Id.discussMoreButton);
-                discussMoreButton.Visibility = ViewStates.Gone;
-
-                if ((!string.IsNullOrEmpty(currentItem.ForQuestion.ById) && currentItem.ForQuestion.ById == CustomDeclaration.LoggedInUseId)||
-                    (!string.IsNullOrEmpty(currentItem.ById) && currentItem.ById == CustomDeclaration.LoggedInUseId))
-                {
-                    discussMoreButton.Visibility = ViewStates.Visible;
-                }
-
                 ImageView imgThumb = row.FindViewById<ImageView>(Resource.Id.itemIcon);
-                if (!string.IsNullOrEmpty(currentItem.By.ImageUri))
-                {
-                    imgThumb.SetUrlDrawable(currentItem.By.ImageUri);
-                }
 
+                //The row may be reused for another answer: the handlers read the answer of the row's current position
                 imgThumb.Click += (s, e) =>
                 {
-                    CustomDeclaration.SelectedUser = currentItem.By;
+                    CustomDeclaration.SelectedUser = this.items[(int)rateToolBar.Tag].By;
                     activity.StartActivity(typeof(ProfileActivity));
                 };
 
@@ -115,7 +104,8 @@ namespace SolneNia.Droid.Helpers
                     }
                     catch (Exception ex)
                     {
-
+                        CustomDeclaration.IsReviewScreenOpen = false;
+                        CustomDeclaration.ReportBug(ex);
                     }
                 };
 
@@ -128,12 +118,28 @@ namespace SolneNia.Droid.Helpers
                     _springDiscussMore.SetCurrentValue(1);
                     _springDiscussMore.SetEndValue(0);
 
-                    CustomDeclaration.NavigateToChatAnswer = currentItem;
-                    CustomDeclaration.NavigateToChatQuestion = currentItem.ForQuestion;
+                    var answer = this.items[(int)rateToolBar.Tag];
+                    CustomDeclaration.NavigateToChatAnswer = answer;
+                    CustomDeclaration.NavigateToChatQuestion = answer.ForQuestion;
                     activity.StartActivity(typeof(Activities.PrivateChat));
                 };
 
                 holder.imageRate = rateToolBar;
+                holder.discussMore = discussMoreButton;
+                holder.userImage = imgThumb;
+            }
+
+            holder.discussMore.Visibility = ViewStates.Gone;
+
+            if ((!string.IsNullOrEmpty(currentItem.ForQuestion.ById) && currentItem.ForQuestion.ById == CustomDeclaration.LoggedInUseId)||
+                (!string.IsNullOrEmpty(currentItem.ById) && currentItem.ById == CustomDeclaration.LoggedInUseId))
+            {
+                holder.discussMore.Visibility = ViewStates.Visible;
+            }
+
+            if (!string.IsNullOrEmpty(currentItem.By.ImageUri))
+            {
+                holder.userImage.SetUrlDrawable(currentItem.By.ImageUri);
             }
 
 

@@ -73,8 +73,10 @@ namespace SolneNia.Droid.Helpers
 
             //Notification icon
             ImageView notif = row.FindViewById<ImageView>(Resource.Id.unread_notif);
-            if (loggedInUser.LastActiveTime< currentItem.UpdatedAt)
+            if (loggedInUser != null && loggedInUser.LastActiveTime< currentItem.UpdatedAt)
                 notif.Visibility = ViewStates.Visible;
+            else
+                notif.Visibility = ViewStates.Gone;
 
 			ImageView imageVoted = row.FindViewById<ImageView>(Resource.Id.rateToolBar);
 			ImageView imageReview = row.FindViewById<ImageView>(Resource.Id.discussMoreButton);

@@ -94,13 +94,14 @@ namespace SolneNia.Droid.Helpers
                 ImageView imgThumb = row.FindViewById<ImageView>(Resource.Id.nearby_answers);
                 imgThumb.Click += (callout_sender, callout_args) =>
                 {
-                    CustomDeclaration.SelectedQuery = currentItem;
+                    CustomDeclaration.SelectedQuery = this.items[(int)((ImageView)callout_sender).Tag];
                     activity.StartActivity(typeof(AnswerForAQueryActivity));
                 };
 
                 holder.userImage = row.FindViewById<ImageView>(Resource.Id.nearby_userImage);
                 row.Tag = holder;
             }
+            row.FindViewById<ImageView>(Resource.Id.nearby_answers).Tag = position;
 
             holder.userImage.HasTransientState = true;
             holder.TextContent.HasTransientState = true;
@@ -125,6 +126,14 @@ namespace SolneNia.Droid.Helpers
                 holder.TextSubContent1.Alpha = (float)animatorUpdateEventArgs.Animation.AnimatedValue;
                 holder.TextSubContent2.Alpha = (float)animatorUpdateEventArgs.Animation.AnimatedValue;
                 holder.TextNumberOfAnswers.Alpha = (float)animatorUpdateEventArgs.Animation.AnimatedValue;
+            };
+            animator.AnimationEnd += (o, e) =>
+            {
+                holder.userImage.HasTransientState = false;
+                holder.TextContent.HasTransientState = false;
+                holder.TextSubContent1.HasTransientState = false;
+                holder.TextSubContent2.HasTransientState = false;
+                holder.TextNumberOfAnswers.HasTransientState = false;
             };
             animator.Start();
 

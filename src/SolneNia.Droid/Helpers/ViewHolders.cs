@@ -12,7 +12,7 @@ namespace SolneNia.Droid.Helpers
     class ViewHolderAnswers : Java.Lang.Object
     {
         public TextView TextContent, TextSubContent1, TextSubContent2;
-        public ImageView imageRate;
+        public ImageView imageRate, discussMore, userImage;
     }
 
     class ViewHolderChat : Java.Lang.Object

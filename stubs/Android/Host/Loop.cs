@@ -17,7 +17,8 @@ namespace Android.Host
         // What escaped app code on the UI loop (a crash on a phone), in order.
         public static List<string> Exceptions { get; } = new();
 
-        static bool OnUiThread => Environment.CurrentManagedThreadId == uiThread;
+        internal static bool OnUiThread => Environment.CurrentManagedThreadId == uiThread;
+        internal static SynchronizationContext MainContext => context;
 
         public static void Post(Action action)
         {
@@ -60,7 +61,7 @@ namespace Android.Host
             }
         }
 
-        internal static void Report(Exception e)
+        public static void Report(Exception e)
         {
             while (e is TargetInvocationException && e.InnerException != null)
             {

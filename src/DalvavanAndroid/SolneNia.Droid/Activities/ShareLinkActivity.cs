@@ -56,7 +56,7 @@ namespace SolneNia.Droid.Activities
             listViewContact = FindViewById<ListView>(Resource.Id.ListViewEmailContacts);
 
             var sharingIconLayout = FindViewById<ImageButton>(Resource.Id.imgShare);
-            sharingIconLayout.Enabled = true;
+            sharingIconLayout.Enabled = false;
             sharingIconLayout.Click += buttonSend_Click;
 
             var sharingMainLayout = FindViewById<LinearLayout>(Resource.Id.SharingMainLayout);
@@ -120,6 +120,7 @@ namespace SolneNia.Droid.Activities
             
             await GetContactsFromPhone();
 
+            sharingIconLayout.Enabled = true;
             SetProgressBarIndeterminateVisibility(false);
             adapter = new ContactsSharingAdapter(this, Resource.Layout.ContactSharingRow);
             listViewContact.Adapter = adapter;
@@ -174,6 +175,7 @@ namespace SolneNia.Droid.Activities
             catch (Exception e)
             {
                 string s = e.Message;
+                RunOnUiThread(() => Toast.MakeText(this, "Unable to read your contacts", ToastLength.Short).Show());
             }
         }
 
@@ -217,8 +219,8 @@ namespace SolneNia.Droid.Activities
                 catch (Exception ex)
                 {
                     Intent emailClientIntent = new Intent(Intent.ActionView);
-                    emailClientIntent.SetData(null);
-                    StartActivity(emailClientIntent);
+                    emailClientIntent.SetData(Android.Net.Uri.Parse("mailto:"));
+                    StartActivity(Intent.CreateChooser(emailClientIntent, "Send invite"));
                 }
             }
 
@@ -236,6 +238,7 @@ namespace SolneNia.Droid.Activities
                     catch (Exception ex)
                     {
                         string strm = ex.Message;
+                        Toast.MakeText(this, "Unable to send the invite to " + number, ToastLength.Short).Show();
                     }
                 }
 

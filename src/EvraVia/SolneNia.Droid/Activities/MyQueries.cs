@@ -70,7 +70,7 @@ namespace SolneNia.Droid.Activities
 			listViewQueries.Touch += listViewQueries_Touch;
 
 			ImageView imageViewUser = FindViewById<ImageView>(Resource.Id.imgUser);
-			if(!string.IsNullOrEmpty(CustomDeclaration.LoggendInUser.ImageUri))
+			if(CustomDeclaration.LoggendInUser != null && !string.IsNullOrEmpty(CustomDeclaration.LoggendInUser.ImageUri))
 			{
 				imageViewUser.SetUrlDrawable(CustomDeclaration.LoggendInUser.ImageUri);
 			}

@@ -66,6 +66,7 @@ namespace SolneNia.Droid.Activities
             }
             catch (System.Net.WebException)
             {
+                SetProgressBarIndeterminateVisibility(false);
                 AlertDialog.Builder builder = new AlertDialog.Builder(this);
                 builder.SetMessage("Please check your internet connection");
                 builder.SetPositiveButton("OK", delegate { });
@@ -88,6 +89,7 @@ namespace SolneNia.Droid.Activities
             }
             catch (System.Net.WebException)
             {
+                SetProgressBarIndeterminateVisibility(false);
                 AlertDialog.Builder builder = new AlertDialog.Builder(this);
                 builder.SetMessage("Please check your internet connection");
                 builder.SetPositiveButton("OK", delegate { });
@@ -154,8 +156,9 @@ namespace SolneNia.Droid.Activities
                     ib_refresh.Click += ib_refresh_Click;
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is System.Net.WebException))
             {
+                //A lost connection goes on to the caller, which tells the user
                 await CustomDeclaration.ReportBug(ex);
             }
         }

@@ -64,6 +64,7 @@ namespace SolneNia.Droid
                 }
                 catch (Exception ex)
                 {
+                    ((Button)sender).Enabled = true;
 
                     LimitedCrashExtraDataList bugData = null;
 

@@ -174,6 +174,9 @@ namespace SolneNia.Droid
             catch (Exception ex)
             {
                 exc = ex;
+                saveButton.SetImageResource(Resource.Drawable.save);
+                _springSaving.SetCurrentValue(1);
+                saveButton.Enabled = true;
                 CreateAndShowDialog(ex, "error");
             }
             if (exc != null)

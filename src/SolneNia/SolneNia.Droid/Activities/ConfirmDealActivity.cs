@@ -82,7 +82,7 @@ namespace SolneNia.Droid.Activities
             Dictionary<string, string> props = new Dictionary<string,string>();
             props.Add("Userid", CustomDeclaration.LoggedInUseId);
             props.Add("CouponHeaderId", SelectedDeal.Id);
-            props.Add("PointsToDeduct", "50");
+            props.Add("PointsToDeduct", SelectedDeal.PointsRequired.ToString());
 
             Exception error = null;
             BugSense.Core.Model.LimitedCrashExtraDataList extraData = null;
@@ -121,6 +121,7 @@ namespace SolneNia.Droid.Activities
             }
             catch (WebException)
             {
+                SetProgressBarIndeterminateVisibility(false);
                 Android.App.AlertDialog.Builder message = new AlertDialog.Builder(this);
                 message.SetMessage("Please check your internet connection");
                 message.SetPositiveButton("OK", (s, ef) => { return; });
@@ -129,6 +130,7 @@ namespace SolneNia.Droid.Activities
             catch (Exception se)
             {
                 error = se;
+                SetProgressBarIndeterminateVisibility(false);
                 
             }
 

@@ -124,6 +124,9 @@ namespace SolneNia.Droid.Activities
 			}
 			catch (Exception exc)
 			{
+				//Without the cities the screen cannot post: leave it and say why
+				Toast.MakeText(this, "Please check your internet connection", ToastLength.Short).Show();
+				Finish();
 				await CustomDeclaration.ReportBug(exc);
 			}
 
@@ -180,11 +183,12 @@ namespace SolneNia.Droid.Activities
 
 			//get location
 			int i = radioGroup.CheckedRadioButtonId;
-			if (i == radioCurrent.Id)
+			//The current location's text is only a place once one was chosen
+			if (i == radioCurrent.Id && !string.IsNullOrWhiteSpace(CustomDeclaration.CurrentLocation))
 				CustomDeclaration.CurrentLocation = newQueryLocation.Text.Trim();
 			else
 			{
-				if (!string.IsNullOrEmpty(locationFromDB.SelectedItem.ToString()))
+				if (i != radioCurrent.Id && !string.IsNullOrEmpty(locationFromDB.SelectedItem.ToString()))
 				{
 					CustomDeclaration.CurrentLocation = locationFromDB.SelectedItem.ToString().Trim();
 				}
@@ -193,13 +197,34 @@ namespace SolneNia.Droid.Activities
 					var ad = new AlertDialog.Builder(this);
 					ad.SetTitle("please select a city or use current location to post the query?");
 					ad.Show();
+					client.SetImageResource(Resource.Drawable.send_button);
+					_springSaving.SetCurrentValue(1.0f);
+					client.Enabled = true;
+					return;
 				}
 			}
 
 			item.AtLocation = CustomDeclaration.CurrentLocation.ToString();
 
 			SetProgressBarIndeterminateVisibility(true);
-			await questionTable.InsertAsync(item);
+			try
+			{
+				await questionTable.InsertAsync(item);
+			}
+			catch (Exception exc)
+			{
+				SetProgressBarIndeterminateVisibility(false);
+				client.SetImageResource(Resource.Drawable.send_button);
+				_springSaving.SetCurrentValue(1.0f);
+				client.Enabled = true;
+				var builder = new AlertDialog.Builder(this);
+				builder.SetMessage("Please check your internet connection");
+				builder.SetPositiveButton("OK", (s, ef) => { });
+				builder.Create().Show();
+				if (!(exc is System.Net.WebException))
+					await CustomDeclaration.ReportBug(exc);
+				return;
+			}
 			SetProgressBarIndeterminateVisibility(false);
 			((ImageView)client).SetImageResource(Resource.Drawable.send_button);
 			_springSaving.SetSpringConfig(Com.Facebook.Rebound.SpringConfig.FromOrigamiTensionAndFriction(5, 5));
@@ -297,7 +322,15 @@ namespace SolneNia.Droid.Activities
 			}
 			catch (Exception exc)
 			{
+				RunOnUiThread(() => { Android.Widget.Toast.MakeText(this, "unable to fetch your current location", ToastLength.Short).Show(); });
 			}
+		}
+
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+			if (locMgr != null)
+				locMgr.RemoveUpdates(this);
 		}
 
 

@@ -82,10 +82,18 @@ namespace SolneNia.Droid.Activities
                         {"ToUserId", CustomDeclaration.ToUserItemChatId},
                     };
 
-                    var data = await CustomDeclaration.MobileService.InvokeApiAsync<ChatParameters>("Chat", HttpMethod.Get, parameters);
-                    ChatParameters chatParams = data;
-                    Question = chatParams.Question;
-                    Answer = chatParams.Answer;
+                    try
+                    {
+                        var data = await CustomDeclaration.MobileService.InvokeApiAsync<ChatParameters>("Chat", HttpMethod.Get, parameters);
+                        ChatParameters chatParams = data;
+                        Question = chatParams.Question;
+                        Answer = chatParams.Answer;
+                    }
+                    catch (Exception ex)
+                    {
+                        await CustomDeclaration.ReportBug(ex);
+                        return;
+                    }
                 }
             }
 
@@ -192,6 +200,7 @@ namespace SolneNia.Droid.Activities
             {
                 var message = e.Message;
                 SetProgressBarIndeterminateVisibility(false);
+                throw;
             }
         }
 
@@ -199,6 +208,8 @@ namespace SolneNia.Droid.Activities
         {
             if (!string.IsNullOrWhiteSpace(((EditText)sender).Text.Trim()))
                 btnSend.Visibility = ViewStates.Visible;
+            else
+                btnSend.Visibility = ViewStates.Gone;
         }
 
         async void btnSend_Click(object sender, EventArgs e)
@@ -226,6 +237,8 @@ namespace SolneNia.Droid.Activities
             catch (Exception ex)
             {
                 var message = ex.Message;
+                Toast.MakeText(this, "Your message could not be sent, please try again", ToastLength.Short).Show();
+                await CustomDeclaration.ReportBug(ex);
             }
         }
 
@@ -238,7 +251,7 @@ namespace SolneNia.Droid.Activities
             current.CreatedAt = System.DateTime.Now;
 
 
-            if (chatHeaderItems.Count <= 0)
+            if (chatHeaderItems == null || chatHeaderItems.Count <= 0)
             {
                 chatHeaderItems = await chatHeaderTable.Where(x => x.QuestionId == Question.id
                     && x.AnswerId == Answer.id).ToListAsync();
@@ -270,6 +283,13 @@ namespace SolneNia.Droid.Activities
         {
             base.OnStop();
             CustomDeclaration.ChatScreenOpened = false;
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            if (CustomDeclaration.privateChatInstance == this)
+                CustomDeclaration.privateChatInstance = null;
         }
 
         protected override void OnResume()

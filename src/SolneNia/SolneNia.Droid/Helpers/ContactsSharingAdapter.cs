@@ -72,24 +72,10 @@ namespace SolneNia.Droid.Helpers
             try
             {
                 CheckBox checkContactSelect = row.FindViewById<CheckBox>(Resource.Id.checkContactSelect);
-                checkContactSelect.Checked = currentItem.IsSelected;                
                 checkContactSelect.Tag = position;
-                checkContactSelect.CheckedChange += 
-                    new EventHandler<CompoundButton.CheckedChangeEventArgs>(
-                        (s, e) =>
-                        {
-                            int correctPosition = (int)((CheckBox)s).Tag;
-                            Classes.EmailContacts selectedContact = items[correctPosition];
-                            selectedContact.IsSelected = checkContactSelect.Checked;
-
-                            Classes.EmailContacts contact =
-                                Activities.ShareLinkActivity.selectedContactList.FirstOrDefault(x => x.Id == selectedContact.Id);
-                            if (contact != null)
-                            {
-                                contact.IsSelected = selectedContact.IsSelected;
-                            }
-                        }
-                    );
+                checkContactSelect.Checked = currentItem.IsSelected;                
+                checkContactSelect.CheckedChange -= checkContactSelect_CheckedChange;
+                checkContactSelect.CheckedChange += checkContactSelect_CheckedChange;
 
 
                 TextView txtContactName = row.FindViewById<TextView>(Resource.Id.txtContactName);
@@ -110,8 +96,23 @@ namespace SolneNia.Droid.Helpers
                     customTypeImage.SetImageResource(Resource.Drawable.call);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {                
+                CustomDeclaration.ReportBug(ex);
+            }
+        }
+
+        void checkContactSelect_CheckedChange(object s, CompoundButton.CheckedChangeEventArgs e)
+        {
+            int correctPosition = (int)((CheckBox)s).Tag;
+            Classes.EmailContacts selectedContact = items[correctPosition];
+            selectedContact.IsSelected = ((CheckBox)s).Checked;
+
+            Classes.EmailContacts contact =
+                Activities.ShareLinkActivity.selectedContactList.FirstOrDefault(x => x.Id == selectedContact.Id);
+            if (contact != null)
+            {
+                contact.IsSelected = selectedContact.IsSelected;
             }
         }
 
@@ -130,6 +131,7 @@ namespace SolneNia.Droid.Helpers
         public void Remove(Classes.EmailContacts item)
         {
             items.Remove(item);
+            filteredItems.Remove(item);
             NotifyDataSetChanged();
         }
 
@@ -144,6 +146,7 @@ namespace SolneNia.Droid.Helpers
     class SuggestionsFilter : Filter
     {
         private ContactsSharingAdapter customAdapter;
+        private List<EmailContacts> filtered;
         public SuggestionsFilter(ContactsSharingAdapter adapter)
         {
             customAdapter = adapter;
@@ -168,7 +171,7 @@ namespace SolneNia.Droid.Helpers
                         currentResult.Add(result);                        
                     }
 
-                customAdapter.filteredItems = currentResult;
+                filtered = currentResult;
 
                 Console.WriteLine("resultCount:" + currentResult.Count);
                 Java.Lang.Object[] filteredResults = new Java.Lang.Object[currentResult.Count];
@@ -180,8 +183,6 @@ namespace SolneNia.Droid.Helpers
 
                 results.Values = filteredResults;
                 results.Count = currentResult.Count;
-
-                customAdapter.items = currentResult;
             }
 
             return results;
@@ -189,6 +190,12 @@ namespace SolneNia.Droid.Helpers
 
         protected override void PublishResults(Java.Lang.ICharSequence constraint, Filter.FilterResults results)
         {
+            //The adapter's lists change here, on the UI thread that reads them, and each keeps its own list
+            if (constraint != null)
+            {
+                customAdapter.filteredItems = filtered;
+                customAdapter.items = filtered.ToList();
+            }
             customAdapter.NotifyDataSetChanged();
         }
     }

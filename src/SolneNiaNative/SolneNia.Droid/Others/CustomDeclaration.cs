@@ -71,11 +71,11 @@ namespace SolneNia.Droid.Classes
         {
             using (var wc = new WebClient())
             {
-                wc.DownloadDataAsync(new System.Uri(url));
                 wc.DownloadDataCompleted += (sender, args) =>
                 {
                     DownloadDataCompleted(imgView, activity, args);
                 };
+                wc.DownloadDataAsync(new System.Uri(url));
             }
         }
 
@@ -153,9 +153,10 @@ namespace SolneNia.Droid.Classes
         public static QuestionItem NavigateToChatQuestion { get; set; }
         public static AnswerItem NavigateToChatAnswer { get; set; }
 
+        static Random rndComment = new Random();
+
         public static string GetRandomHexColorString()
         {
-            Random rndComment = new Random();
             int rndComntCtr = rndComment.Next(1, 40);
             string selectedHexCode = "";
             switch (rndComntCtr)

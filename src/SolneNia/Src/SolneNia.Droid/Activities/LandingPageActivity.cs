@@ -67,6 +67,7 @@ namespace SolneNia.Droid.Activities
             }
             catch (Exception ex)
             {
+                SetProgressBarIndeterminateVisibility(false);
                 await CustomDeclaration.ReportBug(ex);
             }
         }

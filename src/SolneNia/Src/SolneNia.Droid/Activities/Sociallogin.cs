@@ -145,7 +145,7 @@ namespace SolneNia.Droid.Activities
                 var profileUrl = new Java.Net.URL(profileImg); //url where profile image is stored.
                 CustomDeclaration.fbPic = profileUrl.ToString();
                 CustomDeclaration.fbName = user.Name; //name of the user.
-                CustomDeclaration.fbGender = user.GetProperty("gender").ToString(); //gender of the user
+                CustomDeclaration.fbGender = user.GetProperty("gender")?.ToString(); //gender of the user
                 CustomDeclaration.fbToken = Session.ActiveSession.AccessToken;
                 CustomDeclaration.clientStorage["FbToken"] = Session.ActiveSession.AccessToken;
                 CustomDeclaration.clientStorage.Save();

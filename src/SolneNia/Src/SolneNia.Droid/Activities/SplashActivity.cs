@@ -153,6 +153,11 @@ namespace SolneNia.Droid.Activities
             catch (Exception e)
             {
                 objEx = e;
+                var alert = new AlertDialog.Builder(this);
+                alert.SetMessage("Something went wrong while signing you in. Please try again");
+                alert.SetPositiveButton("retry", (s, ev) => { OpenScreensAfterSplash(); });
+                alert.SetNegativeButton("cancel", (s, ev) => { Finish(); });
+                alert.Create().Show();
             }
             finally
             {

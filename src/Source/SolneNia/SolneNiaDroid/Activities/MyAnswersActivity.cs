@@ -156,7 +156,7 @@ namespace SolneNia.Droid.Activities
 
 		private async void listViewQueries_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
 		{
-			Java.Lang.Exception ex = null;
+			Exception ex = null;
 			LimitedCrashExtraDataList extra = null;
 			try
 			{
@@ -176,7 +176,7 @@ namespace SolneNia.Droid.Activities
 				builder.Create().Show();
 				
 			}
-			catch (Java.Lang.Exception exc) 
+			catch (Exception exc) 
 			{
 				ex = exc;
 			}
@@ -187,7 +187,7 @@ namespace SolneNia.Droid.Activities
 
 		private async Task RefreshItemsFromTableAsync()
 		{
-			Java.Lang.Exception ex = null;
+			Exception ex = null;
 			LimitedCrashExtraDataList extra = null;
 			try
 			{
@@ -209,7 +209,7 @@ namespace SolneNia.Droid.Activities
 					adapter.Add(answer);
 				}
 			}
-			catch (Java.Lang.Exception exc)
+			catch (Exception exc)
 			{
 				ex = exc;
 			}
