@@ -48,11 +48,11 @@ namespace SolneNia.Droid
                     {
                         bgImage = (ImageView) Tag;
                     }
-                    var painInDaAss = -(t/6);
+                    var imageTopMargin = -(t/6);
                     if (bgImage != null)
                     {
                         var lp = new FrameLayout.LayoutParams(bgImage.LayoutParameters);
-                        lp.TopMargin = painInDaAss;
+                        lp.TopMargin = imageTopMargin;
                         bgImage.LayoutParameters = lp;
                     }
                 }

@@ -29,7 +29,7 @@ namespace SolneNia.Droid.Activities
             
         protected async override void OnCreate(Bundle bundle)
         {
-            LimitedCrashExtraDataList logToFileSettings = null;
+            LimitedCrashExtraDataList extraData = null;
 
             try
             {
@@ -66,7 +66,7 @@ namespace SolneNia.Droid.Activities
             }
             catch (Exception ex)
             {
-                await CustomDeclaration.ReportBug(ex, logToFileSettings);
+                await CustomDeclaration.ReportBug(ex, extraData);
             }
 
         }
@@ -75,7 +75,7 @@ namespace SolneNia.Droid.Activities
         
         async void listViewQueries_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            LimitedCrashExtraDataList logToFileSettings = null;
+            LimitedCrashExtraDataList extraData = null;
 
             try
             {
@@ -90,7 +90,7 @@ namespace SolneNia.Droid.Activities
             }
             catch (Exception ex)
             {
-                await CustomDeclaration.ReportBug(ex, logToFileSettings);
+                await CustomDeclaration.ReportBug(ex, extraData);
             }
 
 
@@ -122,7 +122,7 @@ namespace SolneNia.Droid.Activities
 
         async Task RefreshItemsFromTableAsync()
         {
-            LimitedCrashExtraDataList logToFileSettings = null;
+            LimitedCrashExtraDataList extraData = null;
 
             try
             {
@@ -172,7 +172,7 @@ namespace SolneNia.Droid.Activities
             {
                 SetProgressBarIndeterminateVisibility(false);
                 this.CreateAndShowDialog(e, "Error");
-                await CustomDeclaration.ReportBug(e, logToFileSettings);
+                await CustomDeclaration.ReportBug(e, extraData);
             }
         }
 

@@ -168,8 +168,8 @@ namespace SolneNia.Droid.Activities
 				((ImageButton)sender).Enabled = true;
 				return;
 			}
-			var client = ((ImageButton)sender);
-			client.SetImageResource(Resource.Drawable.image_spinner);
+			var sendButton = ((ImageButton)sender);
+			sendButton.SetImageResource(Resource.Drawable.image_spinner);
 			_springSaving.SetSpringConfig(Com.Facebook.Rebound.SpringConfig.FromOrigamiTensionAndFriction(10, 0));
 			_springSaving.SetCurrentValue(0.0f);
 			_springSaving.SetEndValue(1.0f);
@@ -197,9 +197,9 @@ namespace SolneNia.Droid.Activities
 					var ad = new AlertDialog.Builder(this);
 					ad.SetTitle("please select a city or use current location to post the query?");
 					ad.Show();
-					client.SetImageResource(Resource.Drawable.send_button);
+					sendButton.SetImageResource(Resource.Drawable.send_button);
 					_springSaving.SetCurrentValue(1.0f);
-					client.Enabled = true;
+					sendButton.Enabled = true;
 					return;
 				}
 			}
@@ -214,9 +214,9 @@ namespace SolneNia.Droid.Activities
 			catch (Exception exc)
 			{
 				SetProgressBarIndeterminateVisibility(false);
-				client.SetImageResource(Resource.Drawable.send_button);
+				sendButton.SetImageResource(Resource.Drawable.send_button);
 				_springSaving.SetCurrentValue(1.0f);
-				client.Enabled = true;
+				sendButton.Enabled = true;
 				var builder = new AlertDialog.Builder(this);
 				builder.SetMessage("Please check your internet connection");
 				builder.SetPositiveButton("OK", (s, ef) => { });
@@ -226,7 +226,7 @@ namespace SolneNia.Droid.Activities
 				return;
 			}
 			SetProgressBarIndeterminateVisibility(false);
-			((ImageView)client).SetImageResource(Resource.Drawable.send_button);
+			((ImageView)sendButton).SetImageResource(Resource.Drawable.send_button);
 			_springSaving.SetSpringConfig(Com.Facebook.Rebound.SpringConfig.FromOrigamiTensionAndFriction(5, 5));
 			_springSaving.SetCurrentValue(1.0f);
 

@@ -155,21 +155,21 @@ namespace SolneNia.Droid.Activities
 
                 foreach (Contact contact in actualBook)
                 {
-                    EmailContacts params1 = new EmailContacts();
-                    params1.Id = contact.Id;
-                    params1.ContactName = contact.DisplayName != null ? contact.DisplayName : "";
-                    params1.IsSelected = true;
-                    params1.EmailContact = contact.Emails.FirstOrDefault() != null ? contact.Emails.FirstOrDefault().Address : "";
+                    EmailContacts newContact = new EmailContacts();
+                    newContact.Id = contact.Id;
+                    newContact.ContactName = contact.DisplayName != null ? contact.DisplayName : "";
+                    newContact.IsSelected = true;
+                    newContact.EmailContact = contact.Emails.FirstOrDefault() != null ? contact.Emails.FirstOrDefault().Address : "";
 
                     if (contact.Phones.Count() > 0 && contact.Phones.FirstOrDefault() != null)
                     {
-                        params1.PhoneNumber = contact.Phones.FirstOrDefault() != null ? contact.Phones.FirstOrDefault().Number : "";
+                        newContact.PhoneNumber = contact.Phones.FirstOrDefault() != null ? contact.Phones.FirstOrDefault().Number : "";
                     }
                     else
                     {
-                        params1.PhoneNumber = "";
+                        newContact.PhoneNumber = "";
                     }
-                    selectedContactList.Add(params1);
+                    selectedContactList.Add(newContact);
                 }
             }
             catch (Exception e)

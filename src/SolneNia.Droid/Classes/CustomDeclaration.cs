@@ -153,13 +153,13 @@ namespace SolneNia.Droid.Classes
         public static QuestionItem NavigateToChatQuestion { get; set; }
         public static AnswerItem NavigateToChatAnswer { get; set; }
 
-        static Random rndComment = new Random();
+        static Random rndColor = new Random();
 
         public static string GetRandomHexColorString()
         {
-            int rndComntCtr = rndComment.Next(1, 40);
+            int colorIndex = rndColor.Next(1, 40);
             string selectedHexCode = "";
-            switch (rndComntCtr)
+            switch (colorIndex)
             {
                 case 1:
                     {

@@ -41,9 +41,9 @@ namespace SolneNia.Droid
                 #region LOGIC CODE
 
                 this.adapter = new NearByQueriesAdapter(myActivity, Resource.Layout.RowMyQueryLayout);
-                var listViewTweets = view.FindViewById<ListView>(Resource.Id.listViewQueries);
-                listViewTweets.Adapter = this.adapter;
-                listViewTweets.ItemClick += listViewQueries_ItemClick;
+                var listViewQueries = view.FindViewById<ListView>(Resource.Id.listViewQueries);
+                listViewQueries.Adapter = this.adapter;
+                listViewQueries.ItemClick += listViewQueries_ItemClick;
                 await RefreshItemsFromTableAsync();
                 #endregion
 

@@ -49,7 +49,7 @@ namespace SolneNia.Droid
             base.OnCreate(bundle);
 
             Exception exc = null;
-            LimitedCrashExtraDataList boundries = null;
+            LimitedCrashExtraDataList extraData = null;
             try
             {
                 // Request for Action Bar
@@ -78,7 +78,7 @@ namespace SolneNia.Droid
             }
 
             if (exc != null)
-                await CustomDeclaration.ReportBug(exc, boundries);
+                await CustomDeclaration.ReportBug(exc, extraData);
         }
 
         void answerContent_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
@@ -142,7 +142,7 @@ namespace SolneNia.Droid
             _springSaving.SetEndValue(1);
 
             Exception exc = null;
-            LimitedCrashExtraDataList boundries = null;
+            LimitedCrashExtraDataList extraData = null;
             try
             {
                 if(CustomDeclaration.SelectedQuery==null)
@@ -180,7 +180,7 @@ namespace SolneNia.Droid
                 CreateAndShowDialog(ex, "error");
             }
             if (exc != null)
-                await CustomDeclaration.ReportBug(exc, boundries);
+                await CustomDeclaration.ReportBug(exc, extraData);
         }
 
         public void CreateAndShowDialog(Exception exception, String title)
