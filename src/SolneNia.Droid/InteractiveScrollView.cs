@@ -57,9 +57,8 @@ namespace SolneNia.Droid
                     }
                 }
             }
-            catch (System.Exception eg)
+            catch (System.Exception)
             {
-                var okokok = eg.Message;
             }
             base.OnScrollChanged(l, t, oldl, oldt);
         }

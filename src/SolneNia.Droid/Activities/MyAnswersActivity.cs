@@ -150,7 +150,7 @@ namespace SolneNia.Droid.Activities
 		private void listViewQueries_Touch(object sender, View.TouchEventArgs e)
 		{
 
-			((ViewGroup)scrollView1).RequestDisallowInterceptTouchEvent(true);
+			scrollView1.RequestDisallowInterceptTouchEvent(true);
 			e.Handled = false;
 		}
 

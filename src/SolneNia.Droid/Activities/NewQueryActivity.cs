@@ -204,7 +204,7 @@ namespace SolneNia.Droid.Activities
 				}
 			}
 
-			item.AtLocation = CustomDeclaration.CurrentLocation.ToString();
+			item.AtLocation = CustomDeclaration.CurrentLocation;
 
 			SetProgressBarIndeterminateVisibility(true);
 			try
@@ -226,7 +226,7 @@ namespace SolneNia.Droid.Activities
 				return;
 			}
 			SetProgressBarIndeterminateVisibility(false);
-			((ImageView)sendButton).SetImageResource(Resource.Drawable.send_button);
+			sendButton.SetImageResource(Resource.Drawable.send_button);
 			_springSaving.SetSpringConfig(Com.Facebook.Rebound.SpringConfig.FromOrigamiTensionAndFriction(5, 5));
 			_springSaving.SetCurrentValue(1.0f);
 

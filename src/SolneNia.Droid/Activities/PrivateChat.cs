@@ -84,8 +84,7 @@ namespace SolneNia.Droid.Activities
 
                     try
                     {
-                        var data = await CustomDeclaration.MobileService.InvokeApiAsync<ChatParameters>("Chat", HttpMethod.Get, parameters);
-                        ChatParameters chatParams = data;
+                        ChatParameters chatParams = await CustomDeclaration.MobileService.InvokeApiAsync<ChatParameters>("Chat", HttpMethod.Get, parameters);
                         Question = chatParams.Question;
                         Answer = chatParams.Answer;
                     }
@@ -196,9 +195,8 @@ namespace SolneNia.Droid.Activities
                     userNameHeaderText.Text = "use this space to have a private discussion with " + UsersInvolvedInDiscussion.FirstOrDefault(x => x.id != CustomDeclaration.LoggedInUseId).UserName;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 SetProgressBarIndeterminateVisibility(false);
                 throw;
             }
@@ -236,7 +234,6 @@ namespace SolneNia.Droid.Activities
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
                 Toast.MakeText(this, "Your message could not be sent, please try again", ToastLength.Short).Show();
                 await CustomDeclaration.ReportBug(ex);
             }

@@ -172,9 +172,8 @@ namespace SolneNia.Droid.Activities
                     selectedContactList.Add(newContact);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string s = e.Message;
                 RunOnUiThread(() => Toast.MakeText(this, "Unable to read your contacts", ToastLength.Short).Show());
             }
         }
@@ -211,9 +210,7 @@ namespace SolneNia.Droid.Activities
                     intent.PutExtra(Intent.ExtraSubject, "This is a very handy app you should download");
                     intent.PutExtra(Intent.ExtraText, Android.Text.Html.FromHtml(message));
                     intent.SetType("message/rfc822");
-                    var z = selectedContactList.Where(x => !String.IsNullOrEmpty(x.EmailContact) && x.IsSelected);
-                    var x1 = z.Select(x => x.EmailContact).ToArray();
-                    intent.PutExtra(Intent.ExtraEmail, x1);
+                    intent.PutExtra(Intent.ExtraEmail, selectedContactList.Where(x => !String.IsNullOrEmpty(x.EmailContact) && x.IsSelected).Select(x => x.EmailContact).ToArray());
                     StartActivity(intent);
                 }
                 catch (Exception ex)
@@ -235,9 +232,8 @@ namespace SolneNia.Droid.Activities
                     {
                         smsManager.SendTextMessage(number, null, msg, null, null);
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
-                        string strm = ex.Message;
                         Toast.MakeText(this, "Unable to send the invite to " + number, ToastLength.Short).Show();
                     }
                 }

@@ -73,9 +73,8 @@ namespace SolneNia.Droid.Activities
                 _springSMS = _springSystem.CreateSpring();
                 _springSMS.AddListener(new SimpleSpringListener(smsLayout, "click", "other"));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string exc = ex.Message;
             }
         }
 

@@ -67,9 +67,9 @@ namespace SolneNia.Droid.Activities
             {
                 Session.ActiveSession.OnActivityResult(this, requestCode, (int)resultCode, data);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var m = ex.Message; throw;
+                throw;
             }
         }
         #endregion
@@ -102,9 +102,8 @@ namespace SolneNia.Droid.Activities
             {
                 Session.OpenActiveSession(this, true, this);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var m = ex.Message;
             }
         }
         #endregion

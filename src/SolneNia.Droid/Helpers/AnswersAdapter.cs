@@ -154,7 +154,7 @@ namespace SolneNia.Droid.Helpers
 
             holder.imageRate.Tag = position;
             holder.TextContent.Text = currentItem.Content;
-            holder.TextSubContent1.Text = currentItem.CreatedAtRel.ToString();
+            holder.TextSubContent1.Text = currentItem.CreatedAtRel;
             holder.TextSubContent2.Text = currentItem.By == null ? string.Empty : currentItem.By.UserName;
 
             return row;

@@ -142,7 +142,7 @@ namespace SolneNia.Droid.Helpers
                 holder.TextNumberOfAnswers.Text = currentItem.NumberOfAnswers.ToString();
             }
             holder.TextContent.Text = currentItem.Content;
-            holder.TextSubContent1.Text = currentItem.CreatedAtRel.ToString();
+            holder.TextSubContent1.Text = currentItem.CreatedAtRel;
             holder.TextSubContent2.Text = currentItem.By.UserName;
             if (!string.IsNullOrEmpty(currentItem.By.ImageUri))
             {

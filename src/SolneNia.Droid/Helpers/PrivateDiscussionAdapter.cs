@@ -71,7 +71,7 @@ namespace SolneNia.Droid.Helpers
             }
 
             holder.TextContent.Text = currentItem.ChatMessage;
-            holder.TextSubContent1.Text = currentItem.CreatedAtRel.ToString();
+            holder.TextSubContent1.Text = currentItem.CreatedAtRel;
             
             return row;
         }

@@ -132,7 +132,7 @@ namespace SolneNia.Droid
             if (string.IsNullOrWhiteSpace(answerContent.Text))
             {
                 answerContent.Error = "You must write your answer before submitting";
-                ((ImageButton)sender).Enabled = true;
+                saveButton.Enabled = true;
                 return;
             }
 
