@@ -128,7 +128,7 @@ namespace SolneNia.Droid.Activities
 					{
 						case PointsTypeEnum.QuestionPosted: //Posted a query
 							welcomeMsg.Text = "awesome! your query was posted just fine. There is/ are only " + CustomDeclaration.NumberOfUsersInLastQueryLocation + " users in " + CustomDeclaration.CurrentLocation + " so far. Share SolneNia now with your friends to increase your chances of getting faster responses. It only takes a minute & a few clicks, we promise :)";
-							pointsMsg.Text = "new query posted: " + 3 + " points";
+							pointsMsg.Text = "new query posted: " + CustomDeclaration.QUESTION_ASKED + " points";
 							PointsLabel.Text = CustomDeclaration.LoggendInUser.Points.ToString();
 							QueriesLabel.Text = CustomDeclaration.LoggendInUser.NumberOfQueries.ToString();
 							AnswersLabel.Text = CustomDeclaration.LoggendInUser.NumberOfAnswers.ToString();
@@ -144,7 +144,7 @@ namespace SolneNia.Droid.Activities
 							{
 								welcomeMsg.Text = "awesome! you answered a query. Your points have been updated.";
 							}
-							pointsMsg.Text = "new answer shared: " + 5 + " points";
+							pointsMsg.Text = "new answer shared: " + CustomDeclaration.ANSWERED_QUERY + " points";
 							PointsLabel.Text = CustomDeclaration.LoggendInUser.Points.ToString();
 							QueriesLabel.Text = CustomDeclaration.LoggendInUser.NumberOfQueries.ToString();
 							AnswersLabel.Text = CustomDeclaration.LoggendInUser.NumberOfAnswers.ToString();
