@@ -1,4 +1,4 @@
-// J1-J5: splash routing, social login, registration and profile edit, the landing page menu, the introduction tour.
+// Splash routing, social login, registration and profile edit, the landing page menu, the introduction tour.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,7 +20,7 @@ namespace SolneNia.Droid.Tests
     {
         const string RavisPhone = "359881030000102";
 
-        // J1: a registered phone opens the landing page signed in, a new phone the social login.
+        // A registered phone opens the landing page signed in, a new phone the social login.
         [Theory]
         [InlineData("u-asha", typeof(LandingPageActivity))]
         [InlineData(null, typeof(Sociallogin))]
@@ -33,7 +33,7 @@ namespace SolneNia.Droid.Tests
             Assert.Equal(storedUser, CustomDeclaration.LoggendInUser?.id);
         }
 
-        // J1 offline: the splash stays with its dialog; retry opens the phone's Wi-Fi settings.
+        // Offline, the splash stays with its dialog; retry opens the phone's Wi-Fi settings.
         [Fact]
         public void Splash_Offline_ShowsDialogAndRetryOpensWifiSettings()
         {
@@ -89,7 +89,7 @@ namespace SolneNia.Droid.Tests
             Assert.Equal(3, Backend.Rows<UserItem>().Count());
         }
 
-        // J2: signing in with Facebook opens the registration filled from the Facebook account; an account that
+        // Signing in with Facebook opens the registration filled from the Facebook account; an account that
         // shares no gender leaves the registration's own choice.
         [Theory]
         [InlineData("female", true)]
@@ -154,7 +154,7 @@ namespace SolneNia.Droid.Tests
             Assert.Single(Phone.Stack);
         }
 
-        // J2 without Facebook, then J3: an empty registration; the new user is stored with the phone's id and the
+        // Login without Facebook, then an empty registration; the new user is stored with the phone's id and the
         // referral code's 50 points, the splash's keys are stored, the landing page opens.
         [Fact]
         public void Registration_NewUser_StoresUserAndOpensLanding()
@@ -197,7 +197,7 @@ namespace SolneNia.Droid.Tests
             Assert.Equal(3, Backend.Rows<UserItem>().Count());
         }
 
-        // J3 profile edit: from her profile Asha edits her details; her row is updated, none is added, and the
+        // Profile edit: from her profile Asha edits her details; her row is updated, none is added, and the
         // points she cashed since signing in stay counted.
         [Fact]
         public void Profile_Edit_UpdatesTheUser()
@@ -226,7 +226,7 @@ namespace SolneNia.Droid.Tests
             Assert.Equal("Mysore", Stored(settings)["BaseLocation"]);
         }
 
-        // J4: each landing menu entry opens its screen.
+        // Each landing menu entry opens its screen.
         [Theory]
         [InlineData(0, "Questions nearby", typeof(AllQuestionsActivity))]
         [InlineData(1, "Ask a question", typeof(NewQueryActivity))]
@@ -248,7 +248,7 @@ namespace SolneNia.Droid.Tests
             Assert.IsType(screen, Phone.Current);
         }
 
-        // J5: About → take the tour: the pages show the tour images, the last page has no skip (opened from help).
+        // About → take the tour: the pages show the tour images, the last page has no skip (opened from help).
         [Fact]
         public void About_TakeTheTour_ShowsPages()
         {
